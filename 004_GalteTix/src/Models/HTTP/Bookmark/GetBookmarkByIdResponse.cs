@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using System.Text.Json.Serialization;
+
+namespace GalteTix.Models.HTTP.Bookmark
+{
+    /// <summary>
+    /// Same fields and nulling rules as CreateBookmarkResponse.
+    /// </summary>
+    public class GetBookmarkByIdResponse
+    {
+        [JsonPropertyName("totalItems")]
+        [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingDefault)]
+        public long? TotalItems { get; set; }
+
+        [JsonPropertyName("member")]
+        [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingDefault)]
+        public List<Member> Member { get; set; }
+
+        [JsonPropertyName("nlsLabel")]
+        [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingDefault)]
+        public NlsLabel NlsLabel { get; set; }
+    }
+}
