@@ -34,6 +34,11 @@ namespace GalteTix.Converters
                     result.Add(reader.GetString());
                 }
             }
+            else
+            {
+                // An object is read past as a whole, so the reader ends on its last token.
+                reader.Skip();
+            }
             return result;
         }
 

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using GalteTix.Models;
 using GalteTix.Models.HTTP.Lifecycle;
-using GalteTix.Tools;
 using NLog;
 using RestSharp;
-using RestSharp.Serialization.Xml;
 
 namespace GalteTix.Controllers.Space
 {

@@ -2,7 +2,6 @@ using GalteTix.Models;
 using GalteTix.Models.App3DSpace;
 using NLog;
 using RestSharp;
-using RestSharp.Serialization.Xml;
 
 namespace GalteTix.Controllers.Space
 {
