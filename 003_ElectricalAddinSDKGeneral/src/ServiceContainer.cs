@@ -114,9 +114,10 @@ namespace ElectricalAddinSDK.General
         public static void RegisterSharedInstance<TService>(TService instanceToStore, bool updateIfExist = false) where TService : class
         {
             // HashSet.Add returns false when the type is already shared, so a repeat registration
-            // is ignored unless updateIfExist is set. The type is marked shared before storing, so
-            // RegisterTypedInstance takes the shared branch.
-            if (Instance.listOfCommonTypes.Add(typeof(TService).FullName) || updateIfExist)
+            // is ignored unless updateIfExist is set or a reset has removed the stored instance.
+            // The type is marked shared before storing, so RegisterTypedInstance takes the shared
+            // branch.
+            if (Instance.listOfCommonTypes.Add(typeof(TService).FullName) || !Instance.container.Contains(typeof(TService).FullName) || updateIfExist)
             {
                 RegisterTypedInstance(instanceToStore, typeof(TService), updateIfExist);
             }
@@ -130,7 +131,7 @@ namespace ElectricalAddinSDK.General
         /// <param name="updateIfExist">if true, update the instance when the key already exist</param>
         public static void RegisterSharedTypedInstance(object instanceToStore, Type type, bool updateIfExist = false)
         {
-            if (Instance.listOfCommonTypes.Add(type.FullName) || updateIfExist)
+            if (Instance.listOfCommonTypes.Add(type.FullName) || !Instance.container.Contains(type.FullName) || updateIfExist)
             {
                 RegisterTypedInstance(instanceToStore, type, updateIfExist);
             }

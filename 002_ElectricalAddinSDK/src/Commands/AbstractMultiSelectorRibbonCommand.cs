@@ -35,6 +35,48 @@ namespace ElectricalAddinSDK.Commands
         }
 
         /// <summary>
+        /// Besides the command, follows the host's selector dialogs as they open and close.
+        /// </summary>
+        public override EwErrorCode Register()
+        {
+            EwErrorCode ewErrorCode = base.Register();
+            if (ewErrorCode != EwErrorCode.EW_NO_ERROR)
+            {
+                return ewErrorCode;
+            }
+
+            ServiceContainer.Get<EwApplicationX>().onOpenSelectorDialog += OnHostOpenSelectorDialog;
+            ServiceContainer.Get<EwApplicationX>().onCloseSelectorDialog += OnHostCloseSelectorDialog;
+            return EwErrorCode.EW_NO_ERROR;
+        }
+
+        public override EwErrorCode Unregister()
+        {
+            ServiceContainer.Get<EwApplicationX>().onOpenSelectorDialog -= OnHostOpenSelectorDialog;
+            ServiceContainer.Get<EwApplicationX>().onCloseSelectorDialog -= OnHostCloseSelectorDialog;
+            return base.Unregister();
+        }
+
+        private void OnHostOpenSelectorDialog(EwSelectorDialogX ewSelectorDialogX)
+        {
+            if (IsListedDialog(ewSelectorDialogX))
+            {
+                OnOpenSelectorDialog(ewSelectorDialogX);
+            }
+        }
+
+        private void OnHostCloseSelectorDialog(EwSelectorDialogX ewSelectorDialogX)
+        {
+            if (IsListedDialog(ewSelectorDialogX))
+            {
+                OnCloseSelectorDialog(ewSelectorDialogX);
+            }
+        }
+
+        private bool IsListedDialog(EwSelectorDialogX ewSelectorDialogX)
+            => ewSelectorDialogX != null && ListOfDialogSelectorTypes.Contains(ewSelectorDialogX.getType(out EwErrorCode _));
+
+        /// <summary>
         /// Runs against the most recently opened dialog. If no dialog is open, the dialog argument
         /// is null.
         /// </summary>

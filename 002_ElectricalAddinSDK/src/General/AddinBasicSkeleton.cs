@@ -27,6 +27,10 @@ namespace ElectricalAddinSDK.General
     public abstract class AddinBasicSkeleton : EwAddIn, IEwAddIn, ISerializable
     {
         protected string LicenseKey { get; private set; }
+        /// <summary>
+        /// Identifies the add-in; each add-in sets it in its static constructor.
+        /// </summary>
+        protected static int AddinId { get; set; }
         private AddinCommandRegistrator addinCommandRegistrator;
         private string currentCallerDllPath;
 
