@@ -6,8 +6,6 @@ using EwEcpDownloaderAddin.Properties;
 using EwEcpDownloaderAddin.Utils;
 using ElectricalAddinSDK.Commands;
 using ElectricalAddinSDK.General;
-using ElectricalAddinSDK.Logging;
-using ElectricalAddinSDK.Tools;
 using System.IO;
 
 namespace EwEcpDownloaderAddin.Commands

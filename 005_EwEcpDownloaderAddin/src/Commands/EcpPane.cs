@@ -20,7 +20,7 @@ namespace EwEcpDownloaderAddin.Commands
         /// Built once on first use; changes to the portal URL after that are not picked up by the
         /// side panel.
         /// </summary>
-        private static readonly Lazy<String> ECPUrl =
+        internal static readonly Lazy<String> ECPUrl =
             new Lazy<String>(() =>
             {
                 var uri = ServiceContainer.Get<CalraFenConnectionAddinClient>().GetEcpURL();
