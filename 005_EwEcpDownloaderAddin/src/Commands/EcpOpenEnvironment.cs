@@ -25,7 +25,7 @@ namespace EwEcpDownloaderAddin.Commands
             // portal's own query string comes before the appended parameters.
             var subPath = new Uri(ecpUri, $"/Page/catalogContent.aspx{ecpUri.Query}");
 
-            var ecpPath = subPath + $"?source=ecpdownloader&ticket={ticket}&lang={ApplicationCoreController.GetCurrentLanguageCode()}&s_type={(int) ServiceContainer.Get<EwApplicationX>().getSoftType(out _)}&s_version={ServiceContainer.Get<EwApplicationX>().getApplicationVersion()}";
+            var ecpPath = subPath + (subPath.Query.Length > 0 ? "&" : "?") + $"source=ecpdownloader&ticket={ticket}&lang={ApplicationCoreController.GetCurrentLanguageCode()}&s_type={(int) ServiceContainer.Get<EwApplicationX>().getSoftType(out _)}&s_version={ServiceContainer.Get<EwApplicationX>().getApplicationVersion()}";
             // Needs the side panel's browser page to exist; this command only retargets it and
             // never creates it.
             ServiceContainer.Get<EcpPane>().browserPage.swcefComBrowser.URL = ecpPath;

@@ -204,7 +204,7 @@ namespace EwEcpDownloaderAddin.Commands
                 return false;
             }
 
-            var ecpPath = ECPUrl.Value + $"?source=ecpdownloader&ticket={ticket}&lang={ApplicationCoreController.GetCurrentLanguageCode()}&s_type={(int)(ServiceContainer.Get<EwApplicationX>().getSoftType(out _))}&s_version={ServiceContainer.Get<EwApplicationX>().getApplicationVersion()}";
+            var ecpPath = ECPUrl.Value + (ECPUrl.Value.Contains("?") ? "&" : "?") + $"source=ecpdownloader&ticket={ticket}&lang={ApplicationCoreController.GetCurrentLanguageCode()}&s_type={(int)(ServiceContainer.Get<EwApplicationX>().getSoftType(out _))}&s_version={ServiceContainer.Get<EwApplicationX>().getApplicationVersion()}";
             
             
             browserPage = new BrowserPage(ecpPath, dispatcherMainThread);
