@@ -76,10 +76,11 @@ namespace ElectricalAddinSDK.General
                     foreach (var kvp in Instance.container)
                     {
                         var item = (System.Collections.DictionaryEntry)kvp;
-                        // With no add-in on the stack, the type part before the first comma is
-                        // compared, so the first matching entry in insertion order is returned,
-                        // whichever add-in stored it.
-                        if (((string)item.Key).Split(',')[0] == classType1)
+                        // With no add-in on the stack, the type part before the comma that
+                        // follows it is compared (a generic type's name holds commas of its own),
+                        // so the first matching entry in insertion order is returned, whichever
+                        // add-in stored it.
+                        if (((string)item.Key).StartsWith(classType1 + ",", StringComparison.Ordinal))
                         {
                             return item.Value;
                         }
@@ -214,9 +215,10 @@ namespace ElectricalAddinSDK.General
                 for (int i = Instance.container.Count - 1; i >= 0; i--)
                 {
                     string item = keys[i];
-                    // The key is matched by substring against the assembly full name, so only
-                    // entries stored by the calling add-in are selected.
-                    if (item.Contains(addinAssembly.FullName) == true)
+                    // The key ends with "," and the assembly full name, so only entries stored by
+                    // the calling add-in are selected, not those of an add-in whose name ends the
+                    // same way.
+                    if (item.EndsWith("," + addinAssembly.FullName, StringComparison.Ordinal) == true)
                     {
                         listOfDisposableObjects.Add(item);
                     }

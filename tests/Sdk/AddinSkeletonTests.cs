@@ -1,5 +1,8 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using ElectricalAddinSDK.General;
 using EwAPI;
 using EwAPI.Host;
@@ -21,6 +24,7 @@ namespace Tests.Sdk
             Assert.Equal("+sdkCaptionBar", host.Application.CommandLog.Last());
             Assert.Equal(1, host.Application.Ribbon.RecalcLayoutCount);
             Assert.Contains("sdkPlain", host.Application.RegisteredCommands);
+            Assert.Same(typeof(TestAddin).Assembly, ServiceContainer.Get<Assembly>());
         }
 
         [Fact]
@@ -117,6 +121,26 @@ namespace Tests.Sdk
             Assert.Null(ServiceContainer.Get<Disposable>());
             Assert.True(sharedInstance.Disposed);
             Assert.Null(ServiceContainer.Get<IDisposable>());
+        }
+
+        [Fact]
+        public void ResetLeavesTheInstancesOfAnAddinWhoseNameEndsLikeTheCallers()
+        {
+            TestHost.Create();
+            AssemblyName thisName = typeof(ServiceContainerTests).Assembly.GetName();
+            var otherName = new AssemblyName("Other" + thisName.Name) { Version = thisName.Version, CultureInfo = CultureInfo.InvariantCulture };
+            TypeBuilder otherAddin = AssemblyBuilder.DefineDynamicAssembly(otherName, AssemblyBuilderAccess.Run).DefineDynamicModule(otherName.Name).DefineType("OtherAddin", TypeAttributes.Public);
+            ILGenerator register = otherAddin.DefineMethod("Register", MethodAttributes.Public | MethodAttributes.Static, typeof(void), new[] { typeof(IDisposable) }).GetILGenerator();
+            register.Emit(OpCodes.Ldarg_0);
+            register.Emit(OpCodes.Ldc_I4_0);
+            register.Emit(OpCodes.Call, typeof(ServiceContainer).GetMethod(nameof(ServiceContainer.RegisterInstance)).MakeGenericMethod(typeof(IDisposable)));
+            register.Emit(OpCodes.Ret);
+            var otherInstance = new Disposable();
+            otherAddin.CreateType().GetMethod("Register").Invoke(null, new object[] { otherInstance });
+
+            ServiceContainer.Instance.Reset();
+
+            Assert.False(otherInstance.Disposed);
         }
     }
 }

@@ -85,6 +85,22 @@ namespace Tests.Sdk
         }
 
         [Fact]
+        public void ClosingTheEarlierOfTwoDialogsLeavesTheCommandOnTheOpenOne()
+        {
+            HostInteropFactory host = TestHost.Create();
+            new TestAddin().connectToEwAPI(host);
+            var firstDialog = new HostSelectorDialog(EwDialogSelectorType.kSelectorSymbol);
+            var secondDialog = new HostSelectorDialog(EwDialogSelectorType.kSelectorSymbol);
+            host.Application.OpenSelectorDialog(firstDialog);
+            host.Application.OpenSelectorDialog(secondDialog);
+
+            host.Application.CloseSelectorDialog(firstDialog);
+            host.Application.runCommand("sdkSelector");
+
+            Assert.Same(secondDialog, SelectorCommand.Dialogs.Single());
+        }
+
+        [Fact]
         public void TheSidePanelCommandHostsItsWindowInAPaneAndTogglesIt()
         {
             HostInteropFactory host = TestHost.Create();

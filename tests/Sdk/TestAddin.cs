@@ -25,9 +25,6 @@ namespace Tests.Sdk
             SelectorCommand.Dialogs.Clear();
         }
 
-        protected override bool OnConnectToEwAPI(EwApplicationX ewApplicationX, EwAPIX ewAPIX, ManagedEwProgressDialog progress)
-            => base.OnConnectToEwAPI(ewApplicationX, ewAPIX, progress);
-
         // The tests' logger is the host's shared one.
         protected override void ConfigureLogger(EwApplicationX ewApplicationX) { }
 

@@ -129,15 +129,12 @@ namespace ElectricalAddinSDK.Commands
                 return;
             }
 
-            // The control is removed from the dialog that is closing. That dialog can differ from
-            // the one popped below if dialogs close out of order.
+            // The control is removed from the dialog that is closing.
             UnregisterFromRibbon(ewSelectorDialogX);
 
-            // remove the last selector dialog from the list
-            EwSelectorDialogX lastDataDialog = lstOfEwSelectorDialogX.LastOrDefault();
-            // Pops the newest entry, not the closed dialog, which assumes dialogs close in reverse
-            // order of opening. On an empty list this removes null, which is a no-op.
-            lstOfEwSelectorDialogX.Remove(lastDataDialog);
+            // remove the closed selector dialog from the list, wherever it stands, so dialogs may
+            // close in any order. A dialog that is not listed leaves the list as it is.
+            lstOfEwSelectorDialogX.Remove(ewSelectorDialogX);
         }
 
         /// <summary>
@@ -300,15 +297,28 @@ namespace ElectricalAddinSDK.Commands
                 return EwErrorCode.EW_NO_ERROR;
             }
 
-            // get ribbon tab
-            EwRibbonTabX ewRibbonTab = GetRibbonTab(ewSelectorDialogX, out EwErrorCode retCode);
+            // get ribbon tab; it is only looked up, never created, so a tab that is not found
+            // counts as already removed
+            int nTabIndex = GetIndexOfRibbonTab(ewSelectorDialogX, out EwErrorCode retCode);
+            if (nTabIndex == -1 || retCode != EwErrorCode.EW_NO_ERROR)
+            {
+                return retCode;
+            }
+
+            EwRibbonTabX ewRibbonTab = GetRibbon(ewSelectorDialogX, out retCode)?.getTabAt(nTabIndex, out retCode);
             if (ewRibbonTab == null || retCode != EwErrorCode.EW_NO_ERROR)
             {
                 return retCode;
             }
 
-            // get ribbon group
-            EwRibbonGroupX ewRibbonGroup = GetRibbonGroup(ewSelectorDialogX, ewRibbonTab, out retCode);
+            // get ribbon group, in the same way
+            int nGroupIndex = GetIndexOfRibbonGroup(ewRibbonTab, out retCode);
+            if (nGroupIndex == -1 || retCode != EwErrorCode.EW_NO_ERROR)
+            {
+                return retCode;
+            }
+
+            EwRibbonGroupX ewRibbonGroup = ewRibbonTab.getGroupAt(nGroupIndex, out retCode);
             if (ewRibbonGroup == null || retCode != EwErrorCode.EW_NO_ERROR)
             {
                 return retCode;

@@ -102,8 +102,9 @@ namespace ElectricalAddinSDK.General
         {
             try
             {
-                // Store current assembly to be used to identify addin
-                ServiceContainer.RegisterInstance<Assembly>(Assembly.GetCallingAssembly());
+                // Store current assembly to be used to identify addin: the assembly of the concrete
+                // add-in class, whether or not it overrides this method
+                ServiceContainer.RegisterInstance<Assembly>(GetType().Assembly);
 
                 // The logger is configured first, so the hooks can log. The catch below still
                 // tolerates a missing logger.
@@ -200,15 +201,20 @@ namespace ElectricalAddinSDK.General
 
                 // Writing under HKLM needs administrator rights. Any failure is only written to
                 // the console and no exception escapes.
-                RegistryKey key = localMachineHive.CreateSubKey(keyPath);
-                key.SetValue(null, 0);
-                key.SetValue("Description", description);
-                key.SetValue("Title", title);
-                key.SetValue("Path", result);
+                using (RegistryKey key = localMachineHive.CreateSubKey(keyPath))
+                {
+                    key.SetValue(null, 0);
+                    key.SetValue("Description", description);
+                    key.SetValue("Title", title);
+                    key.SetValue("Path", result);
+                }
 
                 // StartUp is written per user in HKCU as a DWORD, separately from the machine-wide
                 // entry.
-                currentUserHive.CreateSubKey(keyPath).SetValue("StartUp", Convert.ToInt32(1), RegistryValueKind.DWord);
+                using (RegistryKey userKey = currentUserHive.CreateSubKey(keyPath))
+                {
+                    userKey.SetValue("StartUp", Convert.ToInt32(1), RegistryValueKind.DWord);
+                }
             }
             catch (NullReferenceException nre)
             {
@@ -232,11 +238,12 @@ namespace ElectricalAddinSDK.General
             {
                 string keyPath = @"SOFTWARE\SOLIDWORKS\SOLIDWORKS Electrical\AddIns\{" + t.GUID.ToString() + "}";
 
+                // Delete the key from HKCU first: it needs no administrator rights, so a failure
+                // on HKLM below cannot leave it behind. A key that is already gone is no error.
+                Registry.CurrentUser.DeleteSubKey(keyPath, false);
+
                 // Delete the key from HKML
-                Registry.LocalMachine.DeleteSubKey(keyPath);
-                
-                // Delete the key from HKCU
-                Registry.CurrentUser.DeleteSubKey(keyPath);
+                Registry.LocalMachine.DeleteSubKey(keyPath, false);
             }
             catch (NullReferenceException nre)
             {
