@@ -52,6 +52,10 @@ namespace EwEcpDownloaderAddin.Controllers
                         ecpTicket = result.Data;
                     }
                 }
+                catch (Exception exception)
+                {
+                    ServiceContainer.Get<Logger>().Error($"Fail to get the ECP service ticket from CalraFenConnectionAddin with GRPC. {exception}");
+                }
                 finally
                 {
                     done = true;
@@ -60,8 +64,8 @@ namespace EwEcpDownloaderAddin.Controllers
 
 
             // The wait pumps the current dispatcher at Background priority, so the thread keeps
-            // processing messages until the task sets done. A failing RPC still sets done, leaving
-            // the default value: an empty ticket here, null below.
+            // processing messages until the task sets done. A failing RPC is logged and still sets
+            // done, leaving the default value: an empty ticket here, null below.
             while (!done)
             {
                 Dispatcher.CurrentDispatcher.Invoke(DispatcherPriority.Background, new Action(delegate { }));
@@ -105,6 +109,10 @@ namespace EwEcpDownloaderAddin.Controllers
                         uriBuilder.Query = query;
                         ecpUri = uriBuilder.Uri;
                     }
+                }
+                catch (Exception exception)
+                {
+                    ServiceContainer.Get<Logger>().Error($"Fail to get the ECP URL from CalraFenConnectionAddin with GRPC. {exception}");
                 }
                 finally
                 {

@@ -141,8 +141,8 @@ namespace EwEcpDownloaderAddin.Controllers.Events
                         }
                     }
                     // This blocks the calling thread until the download ends. A failed download
-                    // surfaces as an AggregateException, and the finally block still tears the
-                    // dialog down.
+                    // surfaces as an AggregateException to the caller, and the finally block still
+                    // tears the dialog down.
                     webClient.DownloadFileTaskAsync(new Uri(urlDownload), outFilePath).Wait();
                 }
                 finally
@@ -200,7 +200,18 @@ namespace EwEcpDownloaderAddin.Controllers.Events
             }
             string downloadUrl = dragAndDropInfoResponse.Item.File.DownloadUrl;
 
-            DownloadFile(downloadUrl, outFilePath, true);
+            try
+            {
+                DownloadFile(downloadUrl, outFilePath, true);
+            }
+            catch (Exception exception)
+            {
+                // A network error or an error status surfaces here; the user is told and the
+                // drop is reported as not handled.
+                ServiceContainer.Get<Logger>().Error("Drop event received from ECP but error happened during download.\r\nUrl: " + downloadUrl + "\r\n" + exception);
+                ShowECPDragAndDropNotificationUnknownError();
+                return false;
+            }
 
             // A zero-byte file is treated as a failed download.
             if (new FileInfo(outFilePath).Length == 0)
