@@ -31,6 +31,9 @@ namespace Platform
         public int Port { get; }
         public string BaseUrl => "http://localhost:" + Port + "/";
 
+        /// <summary>How long the tokens it signs stay valid: 8 hours unless a test sets it.</summary>
+        public TimeSpan TokenLifetime { get; set; } = TimeSpan.FromHours(8);
+
         /// <param name="isIssuedTicket">Tells whether the connection service issued a ticket.</param>
         public Portal(string catalogueFolder, Func<string, bool> isIssuedTicket)
         {
@@ -211,7 +214,7 @@ namespace Platform
                 issuer: BaseUrl,
                 claims: new[] { new Claim(JwtRegisteredClaimNames.Jti, Guid.NewGuid().ToString()) },
                 notBefore: DateTime.UtcNow,
-                expires: DateTime.UtcNow.AddHours(8),
+                expires: DateTime.UtcNow.Add(TokenLifetime),
                 signingCredentials: new SigningCredentials(signingKey, SecurityAlgorithms.HmacSha256));
             return tokenHandler.WriteToken(token);
         }

@@ -8,12 +8,14 @@ namespace Tests.GalteTix
     public class CacheRequestTests
     {
         [Fact]
-        public void EntryNameJoinsTypeCallerAndTenant()
+        public void EntryNameJoinsTypeCallerTenantAndPlatformUrls()
         {
-            var info = new PlatformConnectionInfo { PlatformTenant = "T1" };
+            var info = new PlatformConnectionInfo { PlatformTenant = "T1", CompassServiceUrl = "https://c1", RegistryServiceUrl = "https://r1" };
+            var otherPlatform = new PlatformConnectionInfo { PlatformTenant = "T1", CompassServiceUrl = "https://c2", RegistryServiceUrl = "https://r1" };
 
-            Assert.Equal("CacheRequestTests.EntryNameJoinsTypeCallerAndTenant.T1", CacheRequest.GetCacheEntryName(typeof(CacheRequestTests), info));
-            Assert.Equal("CacheRequestTests.Other.T1", CacheRequest.GetCacheEntryName(typeof(CacheRequestTests), info, "Other"));
+            Assert.Equal("CacheRequestTests.EntryNameJoinsTypeCallerTenantAndPlatformUrls.T1.https://c1.https://r1", CacheRequest.GetCacheEntryName(typeof(CacheRequestTests), info));
+            Assert.Equal("CacheRequestTests.Other.T1.https://c1.https://r1", CacheRequest.GetCacheEntryName(typeof(CacheRequestTests), info, "Other"));
+            Assert.NotEqual(CacheRequest.GetCacheEntryName(typeof(CacheRequestTests), info), CacheRequest.GetCacheEntryName(typeof(CacheRequestTests), otherPlatform));
         }
 
         [Fact]

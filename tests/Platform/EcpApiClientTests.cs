@@ -124,6 +124,18 @@ namespace Tests.Platform
         }
 
         [Fact]
+        public void ATokenNearItsEndIsRenewedWithTheTicket()
+        {
+            platform.Portal.TokenLifetime = TimeSpan.FromSeconds(15);
+            using (EcpApiClient client = SignedInClient())
+            {
+                Assert.False(client.IsConnectionAuthenticated());
+
+                Assert.Equal(HttpStatusCode.OK, client.GetFileInfo("1").RawHttpResponse.StatusCode);
+            }
+        }
+
+        [Fact]
         public void RefusedTicketLeavesTheClientOutAndDropInfoForbidden()
         {
             using (var client = new EcpApiClient(CataloguePageUrl(), "ST-never-issued", true))

@@ -87,11 +87,8 @@ namespace GalteTix.Controllers
 
             if (platformServicesUrl == null)
             {
-                // The map is set before discovery. On an empty or failed discovery it stays empty
-                // and is never reloaded, so every later lookup falls to the "Impossible to find"
-                // message.
-                platformServicesUrl = [];
-
+                // The map is set only once discovery has answered with platforms, so an empty or
+                // failed discovery is tried again on the next lookup.
                 var platformServicesResult = new GetPlatformServiceUrlsReponse();
                 // Compass is preferred when both discovery URLs are set. Only the first platform
                 // in the result is read.
@@ -114,6 +111,8 @@ namespace GalteTix.Controllers
                 {
                     return toReturn;
                 }
+
+                platformServicesUrl = [];
 
                 foreach (var service in platformServicesResult.Platforms[0].Services)
                 {
@@ -243,9 +242,10 @@ namespace GalteTix.Controllers
             }
             else
             {
-                // A new client is built for every unauthenticated call. It does not share the
-                // cookie container, so no session cookies are sent.
-                toRet.RawHttpResponse = new RestClient(new RestClientOptions { FollowRedirects = followRedirect }).Execute(request);
+                // A new client is built for every unauthenticated call, and disposed after it. It
+                // does not share the cookie container, so no session cookies are sent.
+                using var unauthenticatedClient = new RestClient(new RestClientOptions { FollowRedirects = followRedirect });
+                toRet.RawHttpResponse = unauthenticatedClient.Execute(request);
                 logPurpose += "[Not Authenticated query]";
             }
 
@@ -297,15 +297,16 @@ namespace GalteTix.Controllers
             try
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(outputFilePath));
-                // int.MaxValue ticks is about 214 seconds, not an unbounded wait. The same value
-                // is used for the client timeouts.
-                request.Timeout = TimeSpan.FromTicks(int.MaxValue);
+                // int.MaxValue milliseconds is about 24 days, an effectively unbounded wait. The
+                // same value is used for the client timeouts.
+                request.Timeout = TimeSpan.FromMilliseconds(int.MaxValue);
 
-                // OpenWrite does not truncate. A shorter download over an older file keeps the old
-                // tail bytes.
-                using var fs = File.OpenWrite(outputFilePath);
-                // A null stream writes nothing and still counts as success.
-                HttpApiClient!.DownloadStream(request)?.CopyTo(fs);
+                // Create truncates, so no byte of an older, longer file stays behind.
+                using var fs = File.Create(outputFilePath);
+                // A null stream means the download failed: the catch below deletes the file and
+                // reports the failure.
+                using var responseStream = HttpApiClient!.DownloadStream(request) ?? throw new IOException("No content downloaded for " + request.Resource);
+                responseStream.CopyTo(fs);
 
                 LogQuery(request, null, logPurpose);
             }
@@ -329,16 +330,11 @@ namespace GalteTix.Controllers
 
         protected virtual PlatformResponseHolder<T?> ExecuteRequest<T>(RestRequest request, string logPurpose, bool authenticated = true)
         {
-            // This calls ExecuteRequestRaw, which already raised the instance event, so a
-            // disconnection raises OnPlatformDisconnectionOccurred twice.
+            // ExecuteRequestRaw already raised the disconnection events, once each.
             var toRet = ExecuteRequestRaw<T?>(request, logPurpose, authenticated);
             if (toRet == null)
             {
                 return null;
-            }
-            if (toRet.IsDisconnected() != false)
-            {
-                OnPlatformDisconnectionOccurred?.Invoke(this, toRet.RawHttpResponse);
             }
 
             // Only successful responses with a JSON content type are deserialized. Otherwise
@@ -417,7 +413,9 @@ namespace GalteTix.Controllers
                         headers = response?.Headers,
                         uri = response?.ResponseUri,
                         ErrorMessage = response?.ErrorMessage,
-                        cookies = GetAllCookies(httpClientHandler.CookieContainer)
+                        // Cookies are logged by name, domain and path only: their values hold the
+                        // session ticket.
+                        cookies = GetAllCookies(httpClientHandler.CookieContainer).Cast<Cookie>().Select(cookie => new { name = cookie.Name, domain = cookie.Domain, path = cookie.Path })
                     }
                 };
                 ConnectorLogger.GetLogger().Info($"purpose: {requestPurpose}\nhttpClientHashCode =  {httpClient?.GetHashCode()}\nresponsestatusCode = {response?.StatusCode}");
@@ -460,7 +458,9 @@ namespace GalteTix.Controllers
                         body = response?.Content?.ReadAsStringAsync().Result,
                         headers = response?.Headers,
                         uri = response?.RequestMessage?.RequestUri,
-                        cookies = GetAllCookies(httpClientHandler.CookieContainer)
+                        // Cookies are logged by name, domain and path only: their values hold the
+                        // session ticket.
+                        cookies = GetAllCookies(httpClientHandler.CookieContainer).Cast<Cookie>().Select(cookie => new { name = cookie.Name, domain = cookie.Domain, path = cookie.Path })
                     }
                 };
                 ConnectorLogger.GetLogger().Info($"purpose: {requestPurpose}\nhttpClientHashCode =  {client?.GetHashCode()}\nresponsestatusCode = {response?.StatusCode}");
@@ -528,8 +528,11 @@ namespace GalteTix.Controllers
             {
                 ConfigureMessageHandler = (h) =>
                 {
-                    // Both handlers share one cookieContainer, so cookies set through the
-                    // non-following client are seen by the following client and the reverse.
+                    // A handler that already sent requests cannot be configured again, so each new
+                    // client gets a new handler. Both handlers share one cookieContainer, so cookies
+                    // set through the non-following client are seen by the following client and the
+                    // reverse, and survive a new sign-in.
+                    httpClientHandler = new HttpClientHandler();
                     httpClientHandler.CookieContainer = cookieContainer;
                     httpClientHandler.UseCookies = true; //important to authenticate to service in agent
                     // With automatic redirects off, each 302 comes back to the caller, so cookies
@@ -539,7 +542,7 @@ namespace GalteTix.Controllers
                     return httpClientHandler;
                 },
                 FollowRedirects = false, //!!imporant it allow in few cases to log setting cookies from 302 and following 302 (in old pass, it was setting cookies on last)
-                Timeout = TimeSpan.FromTicks(int.MaxValue)
+                Timeout = TimeSpan.FromMilliseconds(int.MaxValue)
             }, null, s => s.UseSystemTextJson(new JsonSerializerOptions
             {
                 Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
@@ -552,13 +555,14 @@ namespace GalteTix.Controllers
             {
                 ConfigureMessageHandler = (h) =>
                 {
+                    httpClientFollowHandler = new HttpClientHandler();
                     httpClientFollowHandler.CookieContainer = cookieContainer;
                     httpClientFollowHandler.UseCookies = true; //important to authenticate to service in agent
                     httpClientFollowHandler.AllowAutoRedirect = true; //!!important to be able to use the container autoredirect and allow to always set cookies between redirect
                     httpClientFollowHandler.MaxAutomaticRedirections = 100;
                     return httpClientFollowHandler;
                 }, FollowRedirects = true, //!!imporant it allow in few cases to log setting cookies from 302 and following 302 (in old pass, it was setting cookies on last)
-                Timeout = TimeSpan.FromTicks(int.MaxValue)
+                Timeout = TimeSpan.FromMilliseconds(int.MaxValue)
             }, null, s => s.UseSystemTextJson(new JsonSerializerOptions
             {
                 Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping,

@@ -59,13 +59,13 @@ namespace GalteTix.Controllers
 
         /// <summary>
         /// memberName defaults to the calling method, e.g.
-        /// "CompassApiClient.GetPlatformServiceUrls.tenantA". Calls from different methods give
-        /// different keys.
+        /// "CompassApiClient.GetPlatformServiceUrls.tenantA.&lt;Compass URL&gt;.&lt;Registry URL&gt;".
+        /// Calls from different methods or for different platform URLs give different keys.
         /// </summary>
         public static string GetCacheEntryName(Type t, PlatformConnectionInfo platformConnectionInfo, [CallerMemberName] string memberName = "")
         {
             // DO NOT TOUCH - To make sure that two ticket with different platform URL / tenant name do not fetch the same results
-            return t.Name + "." + memberName + "." + platformConnectionInfo.PlatformTenant;
+            return t.Name + "." + memberName + "." + platformConnectionInfo.PlatformTenant + "." + platformConnectionInfo.CompassServiceUrl + "." + platformConnectionInfo.RegistryServiceUrl;
         }
 
         /// <summary>

@@ -42,8 +42,9 @@ namespace GalteTix.Controllers
             request.AddQueryParameter("platform", CurrentPlatformTenantName);
 
             // Compass 3DCOMPASS header computed with SHA1
+            using var sha1 = SHA1.Create();
             var compass3D = string.Concat(
-                SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(Compass3DSalt + CurrentPlatformTenantName))
+                sha1.ComputeHash(Encoding.UTF8.GetBytes(Compass3DSalt + CurrentPlatformTenantName))
                     .Select(b => b.ToString("x2"))
             );
 
@@ -51,6 +52,13 @@ namespace GalteTix.Controllers
             request.AddHeader("X-3DCOMPASS", compass3D);
 
             cachedRequest = ExecuteRequest<GetPlatformServiceUrlsReponse>(request, "Get the platform URL services", false);
+            // Failed or unparsed responses are returned without caching, so the next call asks the
+            // service again instead of keeping an error.
+            if (cachedRequest?.RawHttpResponse is not { IsSuccessful: true } || cachedRequest.FormattedPlatformResponse == null)
+            {
+                return cachedRequest;
+            }
+
             // Sliding expiration: each cache hit restarts the 12-hour window, so an entry read
             // often may never expire.
             CacheRequest.Set(CacheRequest.GetCacheEntryName(GetType(), currentPlatformConnectionInfo), cachedRequest, new Microsoft.Extensions.Caching.Memory.MemoryCacheEntryOptions().SetSlidingExpiration(TimeSpan.FromHours(12)));

@@ -843,12 +843,17 @@ namespace GalteTix.Controllers
             // The security context is built from the current user's preferred credentials as
             // role.organization.collabspace. For example, role "Designer", organization "OrgA" and
             // collabspace "Space1" give "Designer.OrgA.Space1".
-            User currentUser = ((PeopleAndOrganizationApiClient)this.GetPeopleAndOrganizationApiClient().FormattedPlatformResponse).GetCurrentUser();
-            string collabSpace = currentUser.Preferredcredentials.Collabspace.Name;
-            string organization = currentUser.Preferredcredentials.Organization.Name;
-            string role = currentUser.Preferredcredentials.Role.Name;
-            // The other variables are written before this lookup, so they remain set if the lookup
-            // throws.
+            // When the people service or the user's preferred credentials cannot be had, the other
+            // variables stay written and the security context is not.
+            User? currentUser = (this.GetPeopleAndOrganizationApiClient().FormattedPlatformResponse as PeopleAndOrganizationApiClient)?.GetCurrentUser().FormattedPlatformResponse;
+            if (currentUser?.Preferredcredentials == null)
+            {
+                Internals.ConnectorLogger.GetLogger().Error("Cannot get the current user's preferred credentials: the security context variable is not written.");
+                return;
+            }
+            string collabSpace = currentUser.Preferredcredentials.Collabspace?.Name;
+            string organization = currentUser.Preferredcredentials.Organization?.Name;
+            string role = currentUser.Preferredcredentials.Role?.Name;
             string securitContext = role + "." + organization + "." + collabSpace;
             Environment.SetEnvironmentVariable("SWXDesktopLauncherMySecurityContext", securitContext, target);
         }

@@ -25,11 +25,11 @@ namespace GalteTix.Converters
             {
                 // Integers that fit in a long keep their exact digits, for example 42 gives "42".
                 // Anything else goes through double, so 1.5 gives "1.5", formatted with the
-                // current culture.
+                // invariant culture as in JSON.
                 if (!reader.TryGetInt64(out long longValue))
                 {
                     double doubleValue = reader.GetDouble();
-                    return doubleValue.ToString();
+                    return doubleValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 }
                 return longValue.ToString();
             }

@@ -30,8 +30,8 @@ namespace GalteTix.Controllers.ECP
 
                     //Reusing these objetcs are necessary for the sock pooling functionnality. See the explaination over their definition.
                     httpClientHandler?.Dispose();
-                    // The handlers are disposed only here, not when a failed authentication
-                    // disposes the clients, because new clients reuse them.
+                    // The handlers of the current clients: a new pair is made each time the
+                    // clients are rebuilt.
                     httpClientFollowHandler?.Dispose();
                 }
 

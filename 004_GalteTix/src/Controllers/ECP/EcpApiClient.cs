@@ -167,8 +167,10 @@ namespace GalteTix.Controllers.ECP
             else
             {
                 // Fallback when authenticated is false or authentication failed. A fresh client
-                // each time, with no shared cookies or handler, and no Authorization header.
-                outputResult.RawHttpResponse = new RestClient(new RestClientOptions { FollowRedirects = followRedirect }).Execute(request);
+                // each time, disposed after it, with no shared cookies or handler, and no
+                // Authorization header.
+                using RestClient unauthenticatedClient = new RestClient(new RestClientOptions { FollowRedirects = followRedirect });
+                outputResult.RawHttpResponse = unauthenticatedClient.Execute(request);
                 logPurpose += "[Not Authenticated query]";
             }
 
@@ -254,10 +256,10 @@ namespace GalteTix.Controllers.ECP
                 {
                     ConfigureMessageHandler = h =>
                     {
-                        // The handler field is reused instead of the handler RestSharp passes in,
-                        // so the same instance, sockets and cookies survive rebuilding the
-                        // clients.
-                        var handler = httpClientHandler;
+                        // A handler that already sent requests cannot be configured again, so the
+                        // clients rebuilt when the token expires get new handlers. The cookies
+                        // survive in cookieContainer.
+                        var handler = httpClientHandler = new HttpClientHandler();
                         handler.CookieContainer = cookieContainer;
                         handler.UseCookies = true; // To have a  valid Set-Cookie  responses
                         // RestSharp's FollowRedirects and the handler setting are both set so the
@@ -267,7 +269,7 @@ namespace GalteTix.Controllers.ECP
                         return handler;
                     },
                     FollowRedirects = false,
-                    Timeout = TimeSpan.FromTicks(int.MaxValue)
+                    Timeout = TimeSpan.FromMilliseconds(int.MaxValue)
                 },
                 configureSerialization: s => s.UseSystemTextJson(new JsonSerializerOptions
                 {
@@ -279,7 +281,7 @@ namespace GalteTix.Controllers.ECP
                 {
                     ConfigureMessageHandler = h =>
                     {
-                        var handler = httpClientFollowHandler;
+                        var handler = httpClientFollowHandler = new HttpClientHandler();
                         handler.CookieContainer = cookieContainer;
                         handler.UseCookies = true; // To have a  valid Set-Cookie  responses
                         handler.AllowAutoRedirect = true;
@@ -287,7 +289,7 @@ namespace GalteTix.Controllers.ECP
                         return handler;
                     },
                     FollowRedirects = true,
-                    Timeout = TimeSpan.FromTicks(int.MaxValue)
+                    Timeout = TimeSpan.FromMilliseconds(int.MaxValue)
                 },
                 configureSerialization: s => s.UseSystemTextJson(new JsonSerializerOptions
                 {

@@ -112,6 +112,8 @@ namespace GalteTix.Controllers.IEC
 
         public PlatformResponseHolder<LogoutResponse> Logout()
         {
+            // The engine forgets the session, so the next authenticated command logs in again.
+            CurrentSecurityContext = null;
             return iecSocket.SendRequestAndWaitForTheResponse<LogoutResponse>(new LogoutQuery());
         }
 

@@ -395,6 +395,8 @@ namespace GalteTix.Controllers.IEC
                     return false;
                 }
                 port = int.Parse(File.ReadAllText(iecPortFilePath));
+                // The socket of a dropped connection is released before a new one is opened.
+                tcpClient?.Dispose();
                 tcpClient = new TcpClient("127.0.0.1", port);
             }
             catch (Exception ex)
@@ -478,7 +480,12 @@ namespace GalteTix.Controllers.IEC
                         // folder.
                         return (true, false);
                     }
-                    int port = int.Parse(File.ReadAllText(iecPortFilePath));
+                    // An empty or corrupt port file is stale like one with no listener, so a new
+                    // engine is started here.
+                    if (!int.TryParse(File.ReadAllText(iecPortFilePath), out int port))
+                    {
+                        return (true, false);
+                    }
                     (bool plmcsaServerExists, bool plmcsaServerConnectionExist) plmcsaTcpStatus = CheckTcpStatusOfPLMCSA(port);
                     if (!plmcsaTcpStatus.plmcsaServerExists)
                     {

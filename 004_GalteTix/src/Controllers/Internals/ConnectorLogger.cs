@@ -13,15 +13,19 @@ namespace GalteTix.Controllers.Internals
         private const string LoggerName = "DefaultGalteTix";
 
         private static NLog.Logger _logger;
+        private static readonly object LoggerLock = new object();
 
         public static NLog.Logger GetLogger()
         {
-            // The logger is configured once, on first use; a logger set through SetLogger skips
-            // this setup.
-            if (_logger == null)
+            // The logger is configured once, on first use, under a lock so that two threads never
+            // add the file rule twice; a logger set through SetLogger skips this setup.
+            lock (LoggerLock)
             {
-                ConfigureLogger();
-                _logger = LogManager.GetLogger(LoggerName);
+                if (_logger == null)
+                {
+                    ConfigureLogger();
+                    _logger = LogManager.GetLogger(LoggerName);
+                }
             }
             return _logger;
         }

@@ -374,9 +374,9 @@ public class CADDesignIntegrationApiClient : Abstract3DSpaceWebServiceClient, IC
         //or for 3dspace (https://help.3ds.com/2023x/english/DSDeveloperAPIMDB/index.htm#page/resources/DS_API_CADInt_REST_WebServices_Download.html#GETPLMObjectFileDownloadInfos)
         presponseholder = ExecuteRequestRaw<string>( request, $"Get a checkout ticket for {cadObjectType} object" );
         
-        // Any non-success status stops here. The ticket body is only parsed after a successful
-        // response.
-        if( !presponseholder.RawHttpResponse.IsSuccessful )
+        // Any non-success status, or a request that threw before any response, stops here. The
+        // ticket body is only parsed after a successful response.
+        if( presponseholder.RawHttpResponse?.IsSuccessful != true )
         {
             presponseholder.DebugErrorMessage = "Cannot get FCS ticket";
             presponseholder.FormattedPlatformResponse = null;
@@ -453,11 +453,11 @@ public class CADDesignIntegrationApiClient : Abstract3DSpaceWebServiceClient, IC
     {
         var presponseholder = new PlatformResponseHolder<string>();
         var fileInfo = new FileInfo( filePath );
-        // A missing or zero-length file is rejected before any ticket is requested. Length is 0
-        // for a missing file, so the message still formats.
+        // A missing or zero-length file is rejected before any ticket is requested. A missing
+        // file has no length to read, so its size is given as 0.
         if( !fileInfo.Exists || fileInfo.Length == 0 )
         {
-            presponseholder.DebugErrorMessage = $"Error on file to upload. File path exist ({fileInfo.Exists}) {filePath} or size {fileInfo.Length}";
+            presponseholder.DebugErrorMessage = $"Error on file to upload. File path exist ({fileInfo.Exists}) {filePath} or size {(fileInfo.Exists ? fileInfo.Length : 0)}";
             presponseholder.FormattedPlatformResponse = null;
             return presponseholder;
         }
@@ -475,7 +475,7 @@ public class CADDesignIntegrationApiClient : Abstract3DSpaceWebServiceClient, IC
 
         presponseholder = this.ExecuteRequestRaw<string>( request,
             $"Get a checking ticket for {cadObjectType} object" );
-        if( !presponseholder.RawHttpResponse.IsSuccessful )
+        if( presponseholder.RawHttpResponse?.IsSuccessful != true )
         {
             presponseholder.DebugErrorMessage = "Cannot get FCS ticket";
             presponseholder.FormattedPlatformResponse = null;

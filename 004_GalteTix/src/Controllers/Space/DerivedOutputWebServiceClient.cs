@@ -177,9 +177,9 @@ namespace GalteTix.Controllers.Space
 
             platformReponse = ExecuteRequestRaw<string>(request, "Get a checking ticket for derived output object", retryOnUnauthorized: true);
 
-            // A failed ticket request stops the upload. The raw response stays in the holder for
-            // diagnosis.
-            if (!platformReponse.RawHttpResponse.IsSuccessful)
+            // A failed ticket request, or one that threw before any response, stops the upload.
+            // The raw response, if any, stays in the holder for diagnosis.
+            if (platformReponse.RawHttpResponse?.IsSuccessful != true)
             {
                 platformReponse.DebugErrorMessage = "Cannot Get a checking ticket for derived output object";
                 return platformReponse;

@@ -247,8 +247,8 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
         // Only the first error of the first result entry is copied into ErrorMessage. Errors on
         // later entries of a multi-object call stay only inside FormattedPlatformResponse, so
         // batch callers must inspect every entry themselves.
-        if (response.FormattedPlatformResponse != null && response.FormattedPlatformResponse.Results != null &&
-        response.FormattedPlatformResponse.Results[0].Errors != null)
+        // An empty id list, results list or errors list leaves ErrorMessage unset.
+        if (response.FormattedPlatformResponse?.Results?.FirstOrDefault()?.Errors?.Count > 0)
         {
             response.ErrorMessage = response.FormattedPlatformResponse.Results[0].Errors![0].Message;
         }
@@ -297,8 +297,8 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
         request.AddJsonBody((IDictionary<string, object>)body);
 
         PlatformResponseHolder<LifeCycleResult> response = ExecuteRequest<LifeCycleResult>(request, "Reserve object");
-        if (response.FormattedPlatformResponse != null && response.FormattedPlatformResponse.Results != null &&
-        response.FormattedPlatformResponse.Results[0].Errors != null)
+        // An empty id list, results list or errors list leaves ErrorMessage unset.
+        if (response.FormattedPlatformResponse?.Results?.FirstOrDefault()?.Errors?.Count > 0)
         {
             response.ErrorMessage = response.FormattedPlatformResponse.Results[0].Errors![0].Message;
         }
@@ -348,8 +348,8 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
         request.AddJsonBody((IDictionary<string, object>)body);
 
         PlatformResponseHolder<LifeCycleResultPrivate> response = ExecuteRequest<LifeCycleResultPrivate>(request, "Unreserve object with private API");
-        if (response.FormattedPlatformResponse != null && response.FormattedPlatformResponse.Results != null &&
-        response.FormattedPlatformResponse.Results[0].Errors != null)
+        // An empty id list, results list or errors list leaves ErrorMessage unset.
+        if (response.FormattedPlatformResponse?.Results?.FirstOrDefault()?.Errors?.Count > 0)
         {
             response.ErrorMessage = response.FormattedPlatformResponse.Results[0].Errors![0].Message;
         }
@@ -397,8 +397,8 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
         request.AddJsonBody((IDictionary<string, object>)body);
 
         PlatformResponseHolder<LifeCycleResult> response = ExecuteRequest<LifeCycleResult>(request, "unreserve object");
-        if (response.FormattedPlatformResponse != null && response.FormattedPlatformResponse.Results != null &&
-        response.FormattedPlatformResponse.Results[0].Errors != null)
+        // An empty id list, results list or errors list leaves ErrorMessage unset.
+        if (response.FormattedPlatformResponse?.Results?.FirstOrDefault()?.Errors?.Count > 0)
         {
             response.ErrorMessage = response.FormattedPlatformResponse.Results[0].Errors![0].Message;
         }

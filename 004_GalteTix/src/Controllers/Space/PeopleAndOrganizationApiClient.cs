@@ -98,7 +98,10 @@ namespace GalteTix.Controllers.Space
             // any check, so failures still reach the caller.
             holder.PartialClone(responseInfo);
 
-            if (responseInfo is null)
+            // A failed call, or a user without complete preferred credentials, gives no context.
+            if (responseInfo?.FormattedPlatformResponse?.Preferredcredentials?.Role is null
+                || responseInfo.FormattedPlatformResponse.Preferredcredentials.Organization is null
+                || responseInfo.FormattedPlatformResponse.Preferredcredentials.Collabspace is null)
             {
                 return holder;
             }

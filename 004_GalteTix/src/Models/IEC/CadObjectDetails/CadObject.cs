@@ -43,10 +43,10 @@ namespace GalteTix.Models.IEC.CadObjectDetails
         #region Properties mapped to XML Elements
 
         /// <summary>
-        /// A collection of all attributes the CAD object has
+        /// A collection of all attributes the CAD object has, each kept whole as the element read
         /// </summary>
-        [XmlElement(ElementName = "attribute")]
-        public List<System.Attribute> Attribute { get; set; }
+        [XmlAnyElement(Name = "attribute")]
+        public List<XmlElement> Attribute { get; set; }
 
         /// <summary>
         /// More information needed for auto-recognitin indication.

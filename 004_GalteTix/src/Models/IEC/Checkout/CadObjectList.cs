@@ -30,9 +30,15 @@ namespace GalteTix.Models.IEC.Checkout
         // Deserializing
         public virtual void ReadXml(XmlReader reader)
         {
-            // The loop ends only on the closing cadobjectlist tag; any other node name never
-            // advances the reader.
+            // The loop ends only on the closing cadobjectlist tag, so each branch advances the
+            // reader; other nodes are skipped.
             XmlSerializer serializer = new XmlSerializer(typeof(CadObject));
+            // An empty cadobjectlist has no end tag, so only the start tag is consumed.
+            if (reader.IsEmptyElement)
+            {
+                reader.Read();
+                return;
+            }
             reader.ReadStartElement();
             while (!(reader.Name == "cadobjectlist" && reader.NodeType == XmlNodeType.EndElement))
             {
@@ -67,10 +73,11 @@ namespace GalteTix.Models.IEC.Checkout
                     }
 
                     // The subtree reader confines descendant search to this group, so cadobjects
-                    // outside it are never pulled in.
+                    // outside it are never pulled in. Deserialize leaves the reader after the
+                    // cadobject it read, so the next one is found among its siblings.
                     using (var subTree = reader.ReadSubtree())
                     {
-                        while (subTree.ReadToDescendant("cadobject"))
+                        while (subTree.ReadState == ReadState.Initial ? subTree.ReadToDescendant("cadobject") : subTree.MoveToContent() == XmlNodeType.Element && subTree.Name == "cadobject")
                         {
                             if (isSuccessList)
                             {
@@ -93,6 +100,10 @@ namespace GalteTix.Models.IEC.Checkout
                     {
                         reader.ReadEndElement();
                     }
+                }
+                else
+                {
+                    reader.Skip();
                 }
             }
             // Consumes the closing cadobjectlist tag so the caller continues after this element.

@@ -25,13 +25,14 @@ namespace GalteTix.Models.IEC.Login
 
 
         /// <summary>
-        /// Returns the name of the first context whose isdefault is true, or null when none is.
+        /// Returns the name of the first context whose isdefault is true, or null when none is,
+        /// or when the reply has no info or no context list, as a failed login's has not.
         /// Convert.ToBoolean throws on text other than true or false, and a null flag is read as
         /// false.
         /// </summary>
         public virtual string GetSelectedUserSecurityContext()
         {
-            return this.Info.SecurityContext.Where(usc => Convert.ToBoolean(usc.Isdefault))
+            return this.Info?.SecurityContext?.Where(usc => Convert.ToBoolean(usc.Isdefault))
                 .Select(usc => usc.Name).FirstOrDefault();
         }
 

@@ -4,8 +4,9 @@ using GalteTix.Models.IEC.NotYetTested.XmlBinding;
 namespace GalteTix.Models.IEC.NotYetTested.Responses;
 
 /// <summary>
-/// No XmlRoot here, so the serializer expects a root named after the class, not "response".
+/// Same "response" root as the other replies, so only the target type tells them apart.
 /// </summary>
+[XmlRoot(ElementName = "response")]
 public class ProgressStatusResponse : AbstractIECResponse
 {
     

@@ -79,9 +79,9 @@ public class CadObjectList : List<CadObject>, IXmlSerializable
                 // sibling wrappers.
                 using (var successSubtreeReader = reader.ReadSubtree())
                 {
-                    // The first call moves into the subtree, and later calls go on from the
-                    // position Deserialize leaves.
-                    while (successSubtreeReader.ReadToDescendant("cadobject"))
+                    // The first pass moves into the subtree. Deserialize leaves the reader after
+                    // the cadobject it read, so later passes look among its siblings.
+                    while (successSubtreeReader.ReadState == ReadState.Initial ? successSubtreeReader.ReadToDescendant("cadobject") : successSubtreeReader.MoveToContent() == XmlNodeType.Element && successSubtreeReader.Name == "cadobject")
                     {
                         if (isSuccessList)
                         {
