@@ -55,15 +55,14 @@ namespace ElectricalAddinSDK.General
             try
             {
 
-                string classType1 = searchedType.FullName;
+                string typeName = searchedType.FullName;
                 // Shared types are keyed by the bare full name and are checked first, so a shared
                 // entry hides any per-add-in entry of the same type.
-                if (Instance.listOfCommonTypes.Contains(classType1))
+                if (Instance.listOfCommonTypes.Contains(typeName))
                 {
-                    foreach (var kvp in Instance.container)
+                    foreach (System.Collections.DictionaryEntry item in Instance.container)
                     {
-                        var item = (System.Collections.DictionaryEntry)kvp;
-                        if (((string)item.Key) == classType1)
+                        if (((string)item.Key) == typeName)
                         {
                             return item.Value;
                         }
@@ -73,24 +72,22 @@ namespace ElectricalAddinSDK.General
                 var addinAssembly = GetAddinAssembly();
                 if (addinAssembly == null)
                 {
-                    foreach (var kvp in Instance.container)
+                    foreach (System.Collections.DictionaryEntry item in Instance.container)
                     {
-                        var item = (System.Collections.DictionaryEntry)kvp;
                         // With no add-in on the stack, the type part before the comma that
                         // follows it is compared (a generic type's name holds commas of its own),
                         // so the first matching entry in insertion order is returned, whichever
                         // add-in stored it.
-                        if (((string)item.Key).StartsWith(classType1 + ",", StringComparison.Ordinal))
+                        if (((string)item.Key).StartsWith(typeName + ",", StringComparison.Ordinal))
                         {
                             return item.Value;
                         }
                     }
                     return null;
                 }
-                string classType = classType1 + "," + addinAssembly.FullName;
-                foreach (var kvp in Instance.container)
+                string classType = typeName + "," + addinAssembly.FullName;
+                foreach (System.Collections.DictionaryEntry item in Instance.container)
                 {
-                    var item = (System.Collections.DictionaryEntry)kvp;
                     if (((string)item.Key) == classType)
                     {
                         return item.Value;
@@ -218,7 +215,7 @@ namespace ElectricalAddinSDK.General
                     // The key ends with "," and the assembly full name, so only entries stored by
                     // the calling add-in are selected, not those of an add-in whose name ends the
                     // same way.
-                    if (item.EndsWith("," + addinAssembly.FullName, StringComparison.Ordinal) == true)
+                    if (item.EndsWith("," + addinAssembly.FullName, StringComparison.Ordinal))
                     {
                         listOfDisposableObjects.Add(item);
                     }
