@@ -17,11 +17,11 @@ namespace ElectricalAddinSDK.Commands
         /// <summary>
         /// Constructor.
         /// </summary>
-        /// <param name="sofTypes">product(s) in which the command is supposed to be registered or executed</param>
-        public RegisterAsNakedCommandAttribute(params EwSeSoftType[] sofTypes)
+        /// <param name="softTypes">product(s) in which the command is supposed to be registered or executed</param>
+        public RegisterAsNakedCommandAttribute(params EwSeSoftType[] softTypes)
         {
             // The params array is stored as given. With no arguments it is empty, not null.
-            ArrayOfSoftTypes = sofTypes;
+            ArrayOfSoftTypes = softTypes;
         }
     }
 }

@@ -15,7 +15,7 @@ public sealed class ManagedEwProgressDialog : IDisposable, EwAPI.IEwDialogProgre
             .getEwDialogProgress(out var errorCode);
         // Creation failure is only logged, not thrown; the field may then be null, and every
         // member below silently does nothing or returns a default.
-        if (errorCode != 0)
+        if (errorCode != EwAPI.EwErrorCode.EW_NO_ERROR)
         {
             ElectricalAddinSDK.General.ServiceContainer.Get<NLog.Logger>()?.Error($"Fail to create progress dialog with error code: '{errorCode}'.");
         }

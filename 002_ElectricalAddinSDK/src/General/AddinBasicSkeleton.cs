@@ -64,7 +64,7 @@ namespace ElectricalAddinSDK.General
             currentCallerDllPath = Path.GetDirectoryName(currentCallingAssembly.Location);
 
             // The config path is the DLL path plus ".config", e.g. "C:\Addins\MyAddin.dll.config".
-            AppConfigLoader.LoadConfig(Path.Combine(currentCallingAssembly.Location + ".config"));
+            AppConfigLoader.LoadConfig(currentCallingAssembly.Location + ".config");
 
             // Removing before adding keeps a single subscription when this is called again on the
             // same instance. Removing a handler that is not subscribed does nothing.
@@ -190,7 +190,7 @@ namespace ElectricalAddinSDK.General
                     .Skip(1)
                     .ToList();
 
-                string result = assemblyLocalisation.First();
+                string addinPath = assemblyLocalisation.First();
 
                 RegistryKey localMachineHive = Registry.LocalMachine;
                 RegistryKey currentUserHive = Registry.CurrentUser;
@@ -206,14 +206,14 @@ namespace ElectricalAddinSDK.General
                     key.SetValue(null, 0);
                     key.SetValue("Description", description);
                     key.SetValue("Title", title);
-                    key.SetValue("Path", result);
+                    key.SetValue("Path", addinPath);
                 }
 
                 // StartUp is written per user in HKCU as a DWORD, separately from the machine-wide
                 // entry.
                 using (RegistryKey userKey = currentUserHive.CreateSubKey(keyPath))
                 {
-                    userKey.SetValue("StartUp", Convert.ToInt32(1), RegistryValueKind.DWord);
+                    userKey.SetValue("StartUp", 1, RegistryValueKind.DWord);
                 }
             }
             catch (NullReferenceException nre)
@@ -242,7 +242,7 @@ namespace ElectricalAddinSDK.General
                 // on HKLM below cannot leave it behind. A key that is already gone is no error.
                 Registry.CurrentUser.DeleteSubKey(keyPath, false);
 
-                // Delete the key from HKML
+                // Delete the key from HKLM
                 Registry.LocalMachine.DeleteSubKey(keyPath, false);
             }
             catch (NullReferenceException nre)
@@ -264,30 +264,30 @@ namespace ElectricalAddinSDK.General
             // An existing NLog configuration is extended rather than replaced.
             LoggingConfiguration configuration = LogManager.Configuration ?? new LoggingConfiguration();
 
-            DebuggerTarget target1 = new DebuggerTarget();
+            DebuggerTarget debuggerTarget = new DebuggerTarget();
             // Produces lines like "14:05:09 message".
-            target1.Layout = "${date:format=HH\\:mm\\:ss} ${message}";
-            configuration.AddTarget("console", target1);
+            debuggerTarget.Layout = "${date:format=HH\\:mm\\:ss} ${message}";
+            configuration.AddTarget("console", debuggerTarget);
 
-            FileTarget target2 = new FileTarget();
+            FileTarget fileTarget = new FileTarget();
             string assemblyName = System.Reflection.Assembly.GetExecutingAssembly().GetName().Name;
             string fileName = "addin.log";
             string temporaryAppData = ewApplicationX.getFolderPath(EwApplicationFolderPathValue.kApplicationFolderTemporary, out EwErrorCode ewErrorCode);
             if (ewErrorCode != EwErrorCode.EW_NO_ERROR)
-                target2.FileName = fileName;
+                fileTarget.FileName = fileName;
             else
-                target2.FileName = Path.Combine(temporaryAppData, assemblyName, fileName);
+                fileTarget.FileName = Path.Combine(temporaryAppData, assemblyName, fileName);
             // At most the current file plus one archive, each rolling over after 10 * 1024 * 1024
             // = 10,485,760 bytes.
-            target2.MaxArchiveFiles = 1;
-            target2.ArchiveAboveSize = 10 * 1024 * 1024; //archive file after 10 MB
-            configuration.AddTarget("file", target2);
+            fileTarget.MaxArchiveFiles = 1;
+            fileTarget.ArchiveAboveSize = 10 * 1024 * 1024; //archive file after 10 MB
+            configuration.AddTarget("file", fileTarget);
 
             // Debug and above go to the debugger output. Only Error and above reach the file.
-            LoggingRule rule1 = new LoggingRule("*", NLog.LogLevel.Debug, target1);
-            configuration.LoggingRules.Add(rule1);
-            LoggingRule rule2 = new LoggingRule("*", NLog.LogLevel.Error, target2);
-            configuration.LoggingRules.Add(rule2);
+            LoggingRule debuggerRule = new LoggingRule("*", NLog.LogLevel.Debug, debuggerTarget);
+            configuration.LoggingRules.Add(debuggerRule);
+            LoggingRule fileRule = new LoggingRule("*", NLog.LogLevel.Error, fileTarget);
+            configuration.LoggingRules.Add(fileRule);
             LogManager.Configuration = configuration;
 
             // Both loggers are named after this assembly, not the add-in's assembly.

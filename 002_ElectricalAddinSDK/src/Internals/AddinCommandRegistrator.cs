@@ -42,12 +42,11 @@ namespace ElectricalAddinSDK.Internals
         /// <returns>return true is there's no errors while unregistering all commands</returns>
         public bool UnregisterAllCommands()
         {
-            // This is the same list, not a copy. OrderByDescending buffers its source on first
-            // enumeration, so removing items inside the loop is allowed.
-            var registeredCommands = listOfCommandRegistered;
             //Order the command by descending creationOrder in order to unregister captionBar commands first
             //then the non captionBar command as close the solidworks session in a normal context.
-            var commandToUnregister = registeredCommands
+            // OrderByDescending buffers its source on first enumeration, so removing items inside
+            // the loop is allowed.
+            var commandToUnregister = listOfCommandRegistered
                 .Where(instance => instance.GetType().IsSubclassOf(typeof(AbstractCommand)))
                 .OrderByDescending(instance => instance.CreationOrder);
 
@@ -63,7 +62,7 @@ namespace ElectricalAddinSDK.Internals
                     // retry it.
                     continue;
                 }
-                registeredCommands.Remove(instance);
+                listOfCommandRegistered.Remove(instance);
             }
 
             return success;
@@ -101,8 +100,7 @@ namespace ElectricalAddinSDK.Internals
 
         private void RefreshMainRibbonBar()
         {
-            EwErrorCode ewErrorCode;
-            EwRibbonX ribbonX = ServiceContainer.Get<EwApplicationX>().getEwRibbon(out ewErrorCode);
+            EwRibbonX ribbonX = ServiceContainer.Get<EwApplicationX>().getEwRibbon(out EwErrorCode ewErrorCode);
             // A missing ribbon is not treated as an error, and registration continues.
             if (ribbonX == null || ewErrorCode != EwErrorCode.EW_NO_ERROR)
                 return;

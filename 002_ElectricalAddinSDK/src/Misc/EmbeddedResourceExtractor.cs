@@ -55,8 +55,7 @@ namespace ElectricalAddinSDK.Misc
 
         public static string ExtractResourceFileInApplicationTemp(string resourceName)
         {
-            EwErrorCode ewErrorCode = EwErrorCode.EW_NO_ERROR;
-            var temporaryAppData = ServiceContainer.Get<EwApplicationX>().getFolderPath(EwApplicationFolderPathValue.kApplicationFolderTemporary, out ewErrorCode);
+            var temporaryAppData = ServiceContainer.Get<EwApplicationX>().getFolderPath(EwApplicationFolderPathValue.kApplicationFolderTemporary, out EwErrorCode ewErrorCode);
             if (ewErrorCode != EwErrorCode.EW_NO_ERROR)
                 return string.Empty;
 
@@ -92,8 +91,7 @@ namespace ElectricalAddinSDK.Misc
 
         public static string ExtractBitmapResourceInApplicationTemp(Bitmap bitmap)
         {
-            EwErrorCode ewErrorCode = EwErrorCode.EW_NO_ERROR;
-            var temporaryAppData = ServiceContainer.Get<EwApplicationX>().getFolderPath(EwApplicationFolderPathValue.kApplicationFolderTemporary, out ewErrorCode);
+            var temporaryAppData = ServiceContainer.Get<EwApplicationX>().getFolderPath(EwApplicationFolderPathValue.kApplicationFolderTemporary, out EwErrorCode ewErrorCode);
             if (ewErrorCode != EwErrorCode.EW_NO_ERROR)
                 return string.Empty;
 
@@ -117,8 +115,7 @@ namespace ElectricalAddinSDK.Misc
 
         public static string ExtractIconResourceInApplicationTemp(Icon icon)
         {
-            EwErrorCode ewErrorCode = EwErrorCode.EW_NO_ERROR;
-            var temporaryAppData = ServiceContainer.Get<EwApplicationX>().getFolderPath(EwApplicationFolderPathValue.kApplicationFolderTemporary, out ewErrorCode);
+            var temporaryAppData = ServiceContainer.Get<EwApplicationX>().getFolderPath(EwApplicationFolderPathValue.kApplicationFolderTemporary, out EwErrorCode ewErrorCode);
             if (ewErrorCode != EwErrorCode.EW_NO_ERROR)
                 return string.Empty;
 
@@ -143,9 +140,9 @@ namespace ElectricalAddinSDK.Misc
         /// <summary>
         /// This method extracts a file from a pack URI resource into the application temporary folder.
         /// </summary>
-        /// <param name="packgUri">A string representing the packURI specified in the path attribute of the addin.manifest.</param>
+        /// <param name="packUri">A string representing the packURI specified in the path attribute of the addin.manifest.</param>
         /// <returns>A string representing the absolute path of the output file.</returns>
-        public static string ExtractFileFromResourceWithPackUri(string packgUri)
+        public static string ExtractFileFromResourceWithPackUri(string packUri)
         {
             var temporaryAppData = ServiceContainer.Get<EwApplicationX>().getFolderPath(EwApplicationFolderPathValue.kApplicationFolderTemporary, out EwErrorCode ewErrorCode);
             if (ewErrorCode != EwErrorCode.EW_NO_ERROR)
@@ -153,14 +150,14 @@ namespace ElectricalAddinSDK.Misc
 
             // Only the text after the last ';' in the part URI is used, and only its file name, so
             // "/Images/icon.png" gives "icon.png".
-            var filename = Path.GetFileName(PackUriHelper.GetPartUri(new Uri(packgUri))?.OriginalString.Split(';').Last());
+            var filename = Path.GetFileName(PackUriHelper.GetPartUri(new Uri(packUri))?.OriginalString.Split(';').Last());
             if (string.IsNullOrEmpty(filename))
                 return string.Empty;
 
             // Unlike the other methods, this writes straight into the temp folder without the
             // assembly subfolder. An existing file with the same name is overwritten.
             var outputFilePath = Path.Combine(temporaryAppData, filename);
-            using (Stream stream = Application.GetResourceStream(new Uri(packgUri)).Stream)
+            using (Stream stream = Application.GetResourceStream(new Uri(packUri)).Stream)
             using (FileStream fileStream = new FileStream(outputFilePath, FileMode.Create))
                 stream.CopyTo(fileStream);
 

@@ -17,10 +17,9 @@ namespace ElectricalAddinSDK.Misc
         /// <returns>Requested text resource</returns>
         public static string LoadStrEwiUiRc(EwUiCommonResourceText nResID)
         {
-            EwErrorCode code;
             // The result is an empty string when the registered EwAPIX is null or the call returns
             // null. The error code is ignored.
-            return ServiceContainer.Get<EwAPIX>()?.loadUiCommonString(nResID, out code) ?? "";
+            return ServiceContainer.Get<EwAPIX>()?.loadUiCommonString(nResID, out _) ?? "";
         }
 
         #region UiCommonResource Helper
