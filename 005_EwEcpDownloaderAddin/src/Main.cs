@@ -53,15 +53,14 @@ namespace EwEcpDownloaderAddin
 
         protected override bool CancelLoadAddin()
         {
-            EwErrorCode ewErrorCode;
             // Only the schematic and 2D editions keep the add-in loaded; returning true for any
             // other soft type cancels loading.
-            if (ServiceContainer.Get<EwApplicationX>().getSoftType(out ewErrorCode) == EwSeSoftType.kEwSeSoftTypeElectricalSchematicDesign)
+            if (ServiceContainer.Get<EwApplicationX>().getSoftType(out _) == EwSeSoftType.kEwSeSoftTypeElectricalSchematicDesign)
             {
                 return false;
             }
 
-            if (ServiceContainer.Get<EwApplicationX>().getSoftType(out ewErrorCode) == EwSeSoftType.kEwSeSoftTypeSwElectrical2DApp)
+            if (ServiceContainer.Get<EwApplicationX>().getSoftType(out _) == EwSeSoftType.kEwSeSoftTypeSwElectrical2DApp)
             {
                 return false;
             }

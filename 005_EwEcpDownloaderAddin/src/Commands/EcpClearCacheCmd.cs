@@ -40,9 +40,7 @@ namespace EwEcpDownloaderAddin.Commands
         private EwErrorCode RegisterAdminButton()
         {
 
-            var sRet = EwErrorCode.EW_NO_ERROR;
-
-            EwRibbonX ewRibbonX = ServiceContainer.Get<EwApplicationX>().getEwRibbon(out sRet);
+            EwRibbonX ewRibbonX = ServiceContainer.Get<EwApplicationX>().getEwRibbon(out var sRet);
             if (sRet != EwErrorCode.EW_NO_ERROR)
                 return sRet;
 
@@ -101,9 +99,7 @@ namespace EwEcpDownloaderAddin.Commands
 
         private EwErrorCode UnregisterAdminButton()
         {
-            var sRet = EwErrorCode.EW_NO_ERROR;
-
-            EwRibbonX ewRibbonX = ServiceContainer.Get<EwApplicationX>().getEwRibbon(out sRet);
+            EwRibbonX ewRibbonX = ServiceContainer.Get<EwApplicationX>().getEwRibbon(out var sRet);
             if (sRet != EwErrorCode.EW_NO_ERROR)
                 return sRet;
 

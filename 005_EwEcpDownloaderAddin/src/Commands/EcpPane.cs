@@ -33,7 +33,7 @@ namespace EwEcpDownloaderAddin.Commands
         { 
             get 
             {
-                return 3.ToString();
+                return ((int)EwRibbonMainTabType.kEwRibbonMainTabView).ToString();
             } 
         }
 
@@ -143,7 +143,7 @@ namespace EwEcpDownloaderAddin.Commands
             bool bCanUseEcp = ServiceContainer.Get<EwApplicationX>().getEwRightsManager(out _).canUseFeature(AuthorizedFeatureType.kFeatureGeneralUnarchiveAnywhere, false);
             if (!bCanUseEcp)
             {
-                DisplayToolsECP.ShowNotification(global::EwEcpDownloaderAddin.Controllers.ApplicationCoreController.LoadStrEwiUiRc(EwUiCommonResourceText.k_EW_STR_ECP_CANNOT_LOAD_FOR_USER_PROFILE), Resources.ElectricalContentPortal, EwNotificationMessageType.kMessageTypeWarning);
+                DisplayToolsECP.ShowNotification(ApplicationCoreController.LoadStrEwiUiRc(EwUiCommonResourceText.k_EW_STR_ECP_CANNOT_LOAD_FOR_USER_PROFILE), Resources.ElectricalContentPortal, EwNotificationMessageType.kMessageTypeWarning);
             }
 
             return bCanUseEcp;
@@ -184,7 +184,7 @@ namespace EwEcpDownloaderAddin.Commands
         { 
             get 
             {
-                return mEwDockingPaneX == null ? false : (!mEwDockingPaneX.isClosed(out var _) && !mEwDockingPaneX.isHidden(out _));
+                return mEwDockingPaneX != null && !mEwDockingPaneX.isClosed(out _) && !mEwDockingPaneX.isHidden(out _);
             }           
         }
 

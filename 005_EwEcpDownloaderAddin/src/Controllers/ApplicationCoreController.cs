@@ -60,14 +60,14 @@ namespace EwEcpDownloaderAddin.Controllers
                 return;
             }
 
-            EwDialogUnarchiveEnvironnementX UnarchiveEnvironnementWizard = ServiceContainer.Get<EwApplicationX>()?.getEwEnvironment(out EwErrorCode _)?.getEwUnArchiveWizard(out _);
-            if (UnarchiveEnvironnementWizard is null)
+            EwDialogUnarchiveEnvironnementX unarchiveWizard = ServiceContainer.Get<EwApplicationX>()?.getEwEnvironment(out EwErrorCode _)?.getEwUnArchiveWizard(out _);
+            if (unarchiveWizard is null)
             {
                 ServiceContainer.Get<Logger>().Error("Drop event received from ECP but error during the unarchive with wizard, not able to get the wizard.");
                 return;
             }
-            UnarchiveEnvironnementWizard.setArchiveFilePath(fileInfoTewzip.FullName);
-            UnarchiveEnvironnementWizard.show();
+            unarchiveWizard.setArchiveFilePath(fileInfoTewzip.FullName);
+            unarchiveWizard.show();
         }
 
         public bool UnarchiveTewzipWithoutWizard(string tewzipFilePath, bool bAskForUnarchive)
@@ -173,10 +173,10 @@ namespace EwEcpDownloaderAddin.Controllers
             // between sessions.
             string sDoNotAskAgainKey = "ECP_unarchiveMute";
             //Checks if the user already answered for this wizard and has checked the "Do not ask again"
-            ServiceContainer.Get<EwApplicationX>().readDoNotAskAgainValues(typeof(Main).GUID.ToString(), sDoNotAskAgainKey, out bool bValue, out int answerId);
+            ServiceContainer.Get<EwApplicationX>().readDoNotAskAgainValues(typeof(Main).GUID.ToString(), sDoNotAskAgainKey, out bool bDoNotAskAgain, out int answerId);
 
             // Only a remembered Yes skips the dialog. A remembered No still shows the prompt.
-            if (bValue && answerId == Convert.ToInt32(AnswerRunningWizard.Yes))
+            if (bDoNotAskAgain && answerId == Convert.ToInt32(AnswerRunningWizard.Yes))
                 return true;
 
             EwDialogTaskX dialogConfirmation = ServiceContainer.Get<EwApplicationX>().getEwDialogTask(out _);

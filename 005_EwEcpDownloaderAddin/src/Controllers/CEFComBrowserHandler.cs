@@ -31,9 +31,8 @@ namespace EwEcpDownloaderAddin.Controllers
 
         private static bool IsAllowedUrl(string url)
         {
-            Uri uri;
             // Empty, relative or hostless URLs are always rejected.
-            if (string.IsNullOrEmpty(url) || !Uri.TryCreate(url, UriKind.Absolute, out uri) || string.IsNullOrEmpty(uri.Host))
+            if (string.IsNullOrEmpty(url) || !Uri.TryCreate(url, UriKind.Absolute, out Uri uri) || string.IsNullOrEmpty(uri.Host))
                 return false;
 
             string host = uri.Host;
@@ -49,10 +48,9 @@ namespace EwEcpDownloaderAddin.Controllers
 
         private static string AllowedHost(string allowed)
         {
-            Uri allowedUri;
             // An entry with a scheme is parsed as a URL; otherwise any path, port and surrounding
             // dots are stripped, so "example.com:443/x" becomes "example.com".
-            if (allowed.Contains("://") && Uri.TryCreate(allowed, UriKind.Absolute, out allowedUri))
+            if (allowed.Contains("://") && Uri.TryCreate(allowed, UriKind.Absolute, out Uri allowedUri))
                 return allowedUri.Host;
             return allowed.Split('/')[0].Split(':')[0].Trim('.');
         }

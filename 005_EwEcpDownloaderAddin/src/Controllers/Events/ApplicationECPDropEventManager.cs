@@ -66,9 +66,9 @@ namespace EwEcpDownloaderAddin.Controllers.Events
             switch (responseHolder.RawHttpResponse.StatusCode)
             {
                 case System.Net.HttpStatusCode.OK:
-                    // For an OK status the holder is cast to DragAndDropInfoResponse; the download
-                    // also fails if Item or File is missing.
-                    if (!DownloadAndUnarchiveFromECPDragAndDrop((GalteTix.Models.ECP.V1.DragAndDropInfoResponse)responseHolder))
+                    // For an OK status the holder converts to its DragAndDropInfoResponse; the
+                    // download also fails if Item or File is missing.
+                    if (!DownloadAndUnarchiveFromECPDragAndDrop(responseHolder))
                     {
                         ServiceContainer.Get<Logger>().Error("Drop event received from ECP and process the downloading and unarchiving part");
                         bret = false;
@@ -345,8 +345,8 @@ namespace EwEcpDownloaderAddin.Controllers.Events
         {
             // Enumerable.Range(3, 18) covers 3 to 20 inclusive. int.Parse throws on a non-numeric
             // type id.
-            var SymbolTypeId = Enumerable.Range(3, 18);
-            return SymbolTypeId.Contains(int.Parse(manufacturerContentTypeId));
+            var symbolTypeIds = Enumerable.Range(3, 18);
+            return symbolTypeIds.Contains(int.Parse(manufacturerContentTypeId));
         }
     }
 }
