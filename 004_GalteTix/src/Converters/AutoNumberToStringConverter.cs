@@ -35,8 +35,7 @@ namespace GalteTix.Converters
             }
             else if (reader.TokenType == JsonTokenType.String)
             {
-                string stringValue = reader.GetString();
-                return stringValue;
+                return reader.GetString();
             }
             // Booleans, objects and arrays are parsed whole, which moves the reader past the
             // value. Their JSON text is returned, so true gives "True".

@@ -10,7 +10,7 @@ namespace GalteTix.Converters
     /// Reads a single string or an array of strings into a list. Any other token gives an empty
     /// list.
     /// </summary>
-    internal class SingleValueOrArrayConverter<List> : JsonConverter<List<string>>
+    internal class SingleValueOrArrayConverter<T> : JsonConverter<List<string>>
     {
         public override List<string> Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
         {

@@ -91,8 +91,7 @@ namespace GalteTix.Models
         public override string ToString()
         {
             // Returns empty text when there is no result.
-            T obj = this.FormattedPlatformResponse;
-            return obj?.ToString() ?? "";
+            return this.FormattedPlatformResponse?.ToString() ?? "";
         }
     }
 }

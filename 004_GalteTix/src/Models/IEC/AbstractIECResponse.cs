@@ -54,7 +54,7 @@ namespace GalteTix.Models.IEC
             // being silently dropped.
             if (Settings.Default.TALTATODebugMode)
             {
-                serializer.UnknownNode += new XmlNodeEventHandler(Serializer_UnknownNode);
+                serializer.UnknownNode += Serializer_UnknownNode;
             }
 
             using (var reader = new XmlNodeReader(doc))
@@ -64,7 +64,7 @@ namespace GalteTix.Models.IEC
                 if (Settings.Default.TALTATODebugMode)
                 {
                     // The serializer is created on each call, so the handler never outlives it.
-                    serializer.UnknownNode -= new XmlNodeEventHandler(Serializer_UnknownNode);
+                    serializer.UnknownNode -= Serializer_UnknownNode;
                 }
 
                 return result;

@@ -13,9 +13,6 @@ namespace GalteTix.Models.HTTP.Bookmark
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingDefault)]
         public long? TotalItems { get; set; }
 
-        /// <summary>
-        /// Member resolves to the Bookmark namespace type, not the CadDesignIntegration one.
-        /// </summary>
         [JsonPropertyName("member")]
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingDefault)]
         public List<Member> Member { get; set; }

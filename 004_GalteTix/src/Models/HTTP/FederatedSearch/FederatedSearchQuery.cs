@@ -158,9 +158,7 @@ namespace GalteTix.Models.HTTP.FederatedSearch
         /// </summary>
         public static string ForgeNextStartParameterForFederatedSearch(int startIndexOfRequest, int numberOfResultPerRequest)
         {
-            // The leading {0} interpolates the literal integer zero, not a format placeholder, so
-            // the token always begins with "0 ".
-            return $"{0} {startIndexOfRequest} {string.Concat(Enumerable.Repeat("0 ", numberOfParameters))}{startIndexOfRequest / numberOfResultPerRequest} {MagicNumber}";
+            return $"0 {startIndexOfRequest} {string.Concat(Enumerable.Repeat("0 ", numberOfParameters))}{startIndexOfRequest / numberOfResultPerRequest} {MagicNumber}";
         }
     }
 }

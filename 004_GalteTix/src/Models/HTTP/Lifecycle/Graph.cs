@@ -13,10 +13,6 @@ namespace GalteTix.Models.HTTP.Lifecycle
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingDefault)]
         public Item Item { get; set; }
 
-        /// <summary>
-        /// Version here is this namespace's type if one exists, otherwise System.Version, since
-        /// System is imported.
-        /// </summary>
         [JsonPropertyName("versions")]
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingDefault)]
         public List<Version> Versions { get; set; }

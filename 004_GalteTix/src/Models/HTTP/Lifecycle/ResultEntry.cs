@@ -271,14 +271,13 @@ namespace GalteTix.Models.HTTP.Lifecycle
     }
 
     /// <summary>
-    /// One error reported for an object, keyed by its physical id; PhisicalId maps to the same
-    /// "physicalid" key that ResultEntry.PhysicalId uses.
+    /// One error reported for an object, keyed by its physical id.
     /// </summary>
     public class ResultErrorsEntry
     {
         [JsonPropertyName("physicalid")]
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingDefault)]
-        public string PhisicalId { get; set; }
+        public string PhysicalId { get; set; }
 
         [JsonPropertyName("key")]
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingDefault)]

@@ -238,7 +238,7 @@ namespace GalteTix.Models.HTTP.Swym
     }
 
     /// <summary>
-    /// Root type of the person lookup response; the class name is spelled as it stands.
+    /// Root type of the person lookup response.
     /// </summary>
     public class SywmApiResult
     {

@@ -54,21 +54,18 @@ namespace GalteTix.Models.IEC.Checkout
                 {
                     bool isSuccessList =  reader.Name == "successlist";
 
-                    List<CadObject> currentList;
-                    // currentList is assigned only when the group list was still null and is not
-                    // read afterwards; the Add calls below use the properties directly.
                     if (isSuccessList)
                     {
                         if (Successlist == null)
                         {
-                            currentList = Successlist = new List<CadObject>();
+                            Successlist = new List<CadObject>();
                         }
                     }
                     else
                     {
                         if (Failurelist == null)
                         {
-                            currentList = Failurelist = new List<CadObject>();
+                            Failurelist = new List<CadObject>();
                         }
                     }
 

@@ -41,9 +41,7 @@ namespace GalteTix.Models.IEC.Login
         /// </summary>
         public static new LoginResponse LoadFromXML(string xmlStringContent)
         {
-            LoginResponse resp =
-                AbstractIECResponse.LoadFromXML<LoginResponse>(xmlStringContent);
-            return resp;
+            return AbstractIECResponse.LoadFromXML<LoginResponse>(xmlStringContent);
         }
     }
 }

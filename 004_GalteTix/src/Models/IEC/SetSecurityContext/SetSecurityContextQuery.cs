@@ -24,7 +24,7 @@ namespace GalteTix.Models.IEC.SetSecurityContext
         public string ClientCompatibilityVersion { get; set; }
 
         [XmlAttribute(AttributeName = "clientfeaturelistversion")]
-        public string ClientCompatibilityListVersion { get; set; }
+        public string ClientFeatureListVersion { get; set; }
 
         [XmlAttribute(AttributeName = "compatibilityoncloud")]
         public string CompatibilityOnCloud { get; set; }

@@ -37,16 +37,16 @@ namespace GalteTix.Models.IEC.SetSecurityContext
                 
                 JsonObject servicesTenantMapping = JsonNode.Parse(Info.Services_info).AsObject();
 
-                foreach (var value in servicesTenantMapping)
+                foreach (var tenantEntry in servicesTenantMapping)
                 {
-                    foreach (var servicesMapping in value.Value.AsObject())
+                    foreach (var serviceEntry in tenantEntry.Value.AsObject())
                     {
                         serviceList.Add(new Service()
                         {
-                            Tenant = value.Key,
-                            Id = servicesMapping.Key,
-                            Name = servicesMapping.Key,
-                            Url = value.Value[servicesMapping.Key]["url"].ToString()
+                            Tenant = tenantEntry.Key,
+                            Id = serviceEntry.Key,
+                            Name = serviceEntry.Key,
+                            Url = tenantEntry.Value[serviceEntry.Key]["url"].ToString()
                         });
                     }
                 }

@@ -53,7 +53,7 @@ public class CadObjectList : List<CadObject>, IXmlSerializable
         while (!(reader.Name == "cadobjectlist" && reader.NodeType == XmlNodeType.EndElement))
         {
             // An empty wrapper has no end tag, so this decides below how the wrapper is consumed.
-            var fromXmlTag = reader.IsEmptyElement; // stored before any read to skip next read call
+            var isEmptyWrapper = reader.IsEmptyElement; // stored before any read to skip next read call
             if (reader.Name == "cadobject") // it is
             {
                 // Deserialize consumes the whole cadobject element and leaves the reader on the
@@ -63,39 +63,38 @@ public class CadObjectList : List<CadObject>, IXmlSerializable
             else if ((reader.Name == "successlist" || reader.Name == "failurelist"))
             {
                 var isSuccessList = reader.Name == "successlist";
-                List<CadObject> cadObjectTargetList;
                 if (isSuccessList)
                 {
                     if (Successlist == null)
                     {
-                        Successlist = cadObjectTargetList = new List<CadObject>();
+                        Successlist = new List<CadObject>();
                     }
                     
                 } else if (Failurelist == null)
                 {
-                    Failurelist = cadObjectTargetList = new List<CadObject>();
+                    Failurelist = new List<CadObject>();
                 }
                 // The subtree reader stops at the wrapper's end, so its search cannot reach the
                 // sibling wrappers.
-                using (var successSubtreeReader = reader.ReadSubtree())
+                using (var subtreeReader = reader.ReadSubtree())
                 {
                     // The first pass moves into the subtree. Deserialize leaves the reader after
                     // the cadobject it read, so later passes look among its siblings.
-                    while (successSubtreeReader.ReadState == ReadState.Initial ? successSubtreeReader.ReadToDescendant("cadobject") : successSubtreeReader.MoveToContent() == XmlNodeType.Element && successSubtreeReader.Name == "cadobject")
+                    while (subtreeReader.ReadState == ReadState.Initial ? subtreeReader.ReadToDescendant("cadobject") : subtreeReader.MoveToContent() == XmlNodeType.Element && subtreeReader.Name == "cadobject")
                     {
                         if (isSuccessList)
                         {
-                            Successlist.Add((CadObject)serializer.Deserialize(successSubtreeReader));
+                            Successlist.Add((CadObject)serializer.Deserialize(subtreeReader));
                         }
                         else
                         {
-                            Failurelist.Add((CadObject)serializer.Deserialize(successSubtreeReader));
+                            Failurelist.Add((CadObject)serializer.Deserialize(subtreeReader));
                         }
                     }
                 }
                 
                 // skip current incorrectly called tag
-                if (fromXmlTag)
+                if (isEmptyWrapper)
                 {
                     reader.ReadStartElement();
                 }
@@ -121,15 +120,15 @@ public class CadObjectList : List<CadObject>, IXmlSerializable
     {
         // Empty namespace mappings stop xsi and xsd declarations from being added to each
         // cadobject.
-        var end = new XmlSerializerNamespaces();
-        end.Add("", "");
+        var namespaces = new XmlSerializerNamespaces();
+        namespaces.Add("", "");
         var serializer = new XmlSerializer(typeof(CadObject));
         if (Successlist != null)
         {
             writer.WriteStartElement("successlist");        
             foreach (var item in Successlist)
             {
-                serializer.Serialize(writer, item, end);
+                serializer.Serialize(writer, item, namespaces);
             }
             writer.WriteEndElement();
         }
@@ -139,14 +138,14 @@ public class CadObjectList : List<CadObject>, IXmlSerializable
             writer.WriteStartElement("failurelist");        
             foreach (var item in Failurelist)
             {
-                serializer.Serialize(writer, item, end);
+                serializer.Serialize(writer, item, namespaces);
             }
             writer.WriteEndElement();
         }
         
         foreach (var item in this)
         {
-            serializer.Serialize(writer, item, end);
+            serializer.Serialize(writer, item, namespaces);
         }
     }
 }
