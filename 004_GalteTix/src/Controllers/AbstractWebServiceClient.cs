@@ -725,22 +725,22 @@ namespace GalteTix.Controllers
             // or drops the field makes this throw.
             var table = (Hashtable)cookieJar.GetType().InvokeMember("m_domainTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.GetField | System.Reflection.BindingFlags.Instance, null, cookieJar, new object[] { })!;
 
-            foreach (var pathList in table.Keys)
+            foreach (var domainKey in table.Keys)
             {
-                var toStrip = (string)pathList;
-                if (toStrip[0] == '.')
+                var domain = (string)domainKey;
+                if (domain[0] == '.')
                 {
-                    toStrip = toStrip.Substring(1);
+                    domain = domain.Substring(1);
                 }
-                var cookiesList = ((SortedList)table[pathList].GetType().InvokeMember("m_list",
+                var cookiesList = ((SortedList)table[domainKey].GetType().InvokeMember("m_list",
                     System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.GetField |
-                    System.Reflection.BindingFlags.Instance, null, table[pathList], new object[] { })!);
-                foreach (var cookieDomainUrl in cookiesList.Keys)
+                    System.Reflection.BindingFlags.Instance, null, table[domainKey], new object[] { })!);
+                foreach (var path in cookiesList.Keys)
                 {
                     // The scheme is always https, so GetCookies also returns secure-only cookies.
                     // Each stored path is queried on its own and cookies are merged into one
                     // collection.
-                    var url = "https://" + toStrip + ((string)cookieDomainUrl);
+                    var url = "https://" + domain + path;
                     cookieCollection.Add(cookieJar.GetCookies(new Uri(url)));
                 }
             }

@@ -126,9 +126,9 @@ namespace GalteTix.Controllers
                 // NextStart is split on single spaces. With 6 tokens, the last one becomes
                 // MagicNumber and NumberOfParameters = 6 - 1 - 3 = 2. These are static, so every
                 // later query sees them.
-                string[] param = response.FormattedPlatformResponse.Infos.NextStart.Split(' ');
-                FederatedSearchQuery.MagicNumber = param.LastOrDefault();
-                FederatedSearchQuery.NumberOfParameters = param.Length - 1 - 3;
+                string[] nextStartTokens = response.FormattedPlatformResponse.Infos.NextStart.Split(' ');
+                FederatedSearchQuery.MagicNumber = nextStartTokens.LastOrDefault();
+                FederatedSearchQuery.NumberOfParameters = nextStartTokens.Length - 1 - 3;
             }
         }
 

@@ -121,13 +121,13 @@ namespace GalteTix.Controllers
         /// <summary>
         /// Work only on  ...xls/#!.../...  response.
         /// </summary>
-        public (string st, string service) ExtractAuthenticationInfoFromLoginRedirect(HttpWebResponse response);
+        public (string ticket, string currentCasCookie) ExtractAuthenticationInfoFromLoginRedirect(HttpWebResponse response);
 
         /// <summary>
         /// Throw <see cref="ArgumentException"/> by forwarding a <see cref="NullReferenceException"/> when \service
         /// parameter is not valid or missing.
         /// </summary>
-        public (string st, string service) ExtractAuthenticationInfoFromLoginRedirect(HttpRequest request);
+        public (string ticket, string currentCasCookie) ExtractAuthenticationInfoFromLoginRedirect(HttpRequest request);
 
         /// <summary>
         /// serviceRedirectUrl must be the service the ticket was issued for, for example as

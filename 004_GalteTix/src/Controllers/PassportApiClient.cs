@@ -104,10 +104,10 @@ namespace GalteTix.Controllers
             {
                 // Compass is validated by fetching a CSRF token. An empty or null token counts as
                 // failure.
-                PlatformResponseHolder<string> csrfTokenrResponse = client.GetCSRF();
-                response.PartialClone(csrfTokenrResponse);
+                PlatformResponseHolder<string> csrfTokenResponse = client.GetCSRF();
+                response.PartialClone(csrfTokenResponse);
 
-                if (string.IsNullOrEmpty(csrfTokenrResponse.FormattedPlatformResponse))
+                if (string.IsNullOrEmpty(csrfTokenResponse.FormattedPlatformResponse))
                     return response;
             }
 
@@ -159,10 +159,10 @@ namespace GalteTix.Controllers
             {
                 // The new Passport client is validated by having it request a Compass transient
                 // token. If this fails, the Passport client is not returned.
-                PlatformResponseHolder<GetTransientTokenResponse> csrfTokenRequest = client.GetTransientToken(PlatformService.Compass);
-                response.PartialClone(csrfTokenRequest);
+                PlatformResponseHolder<GetTransientTokenResponse> transientTokenResponse = client.GetTransientToken(PlatformService.Compass);
+                response.PartialClone(transientTokenResponse);
 
-                if (csrfTokenRequest.FormattedPlatformResponse == null)
+                if (transientTokenResponse.FormattedPlatformResponse == null)
                     return response;
             }
 
@@ -200,10 +200,10 @@ namespace GalteTix.Controllers
             // Automatic token verification                
             if (automaticValidationCasToken)
             {
-                PlatformResponseHolder<string> csrfTokenrResponse = client.GetCSRFToken();
-                response.PartialClone(csrfTokenrResponse);
+                PlatformResponseHolder<string> csrfTokenResponse = client.GetCSRFToken();
+                response.PartialClone(csrfTokenResponse);
 
-                if (string.IsNullOrEmpty(csrfTokenrResponse.FormattedPlatformResponse))
+                if (string.IsNullOrEmpty(csrfTokenResponse.FormattedPlatformResponse))
                     return response;
             }
 
@@ -236,10 +236,10 @@ namespace GalteTix.Controllers
             // Automatic token verification                
             if (automaticValidationCasToken)
             {
-                PlatformResponseHolder<string> csrfTokenrResponse = client.GetCSRFToken();
-                response.PartialClone(csrfTokenrResponse);
+                PlatformResponseHolder<string> csrfTokenResponse = client.GetCSRFToken();
+                response.PartialClone(csrfTokenResponse);
 
-                if (string.IsNullOrEmpty(csrfTokenrResponse.FormattedPlatformResponse))
+                if (string.IsNullOrEmpty(csrfTokenResponse.FormattedPlatformResponse))
                     return response;
             }
 
@@ -272,10 +272,10 @@ namespace GalteTix.Controllers
             // Automatic token verification                
             if (automaticValidationCasToken)
             {
-                PlatformResponseHolder<string> csrfTokenrResponse = client.GetCSRFToken();
-                response.PartialClone(csrfTokenrResponse);
+                PlatformResponseHolder<string> csrfTokenResponse = client.GetCSRFToken();
+                response.PartialClone(csrfTokenResponse);
 
-                if (string.IsNullOrEmpty(csrfTokenrResponse.FormattedPlatformResponse))
+                if (string.IsNullOrEmpty(csrfTokenResponse.FormattedPlatformResponse))
                     return response;
             }
 
@@ -308,10 +308,10 @@ namespace GalteTix.Controllers
             // Automatic token verification                
             if (automaticValidationCasToken)
             {
-                PlatformResponseHolder<string> csrfTokenrResponse = client.GetCSRFToken();
-                response.PartialClone(csrfTokenrResponse);
+                PlatformResponseHolder<string> csrfTokenResponse = client.GetCSRFToken();
+                response.PartialClone(csrfTokenResponse);
 
-                if (string.IsNullOrEmpty(csrfTokenrResponse.FormattedPlatformResponse))
+                if (string.IsNullOrEmpty(csrfTokenResponse.FormattedPlatformResponse))
                     return response;
             }
 
@@ -345,10 +345,10 @@ namespace GalteTix.Controllers
             // Automatic token verification                
             if (automaticValidationCasToken)
             {
-                PlatformResponseHolder<string> csrfTokenrResponse = client.GetCSRFToken();
-                response.PartialClone(csrfTokenrResponse);
+                PlatformResponseHolder<string> csrfTokenResponse = client.GetCSRFToken();
+                response.PartialClone(csrfTokenResponse);
 
-                if (string.IsNullOrEmpty(csrfTokenrResponse.FormattedPlatformResponse))
+                if (string.IsNullOrEmpty(csrfTokenResponse.FormattedPlatformResponse))
                     return response;
             }
 
@@ -375,10 +375,10 @@ namespace GalteTix.Controllers
             // Automatic token verification                
             if (automaticValidationCasToken)
             {
-                PlatformResponseHolder<string> csrfTokenrResponse = client.GetCSRFToken();
-                response.PartialClone(csrfTokenrResponse);
+                PlatformResponseHolder<string> csrfTokenResponse = client.GetCSRFToken();
+                response.PartialClone(csrfTokenResponse);
 
-                if (string.IsNullOrEmpty(csrfTokenrResponse.FormattedPlatformResponse))
+                if (string.IsNullOrEmpty(csrfTokenResponse.FormattedPlatformResponse))
                     return response;
             }
 
@@ -411,10 +411,10 @@ namespace GalteTix.Controllers
             // Automatic token verification                
             if (automaticValidationCasToken)
             {
-                PlatformResponseHolder<string> csrfTokenrResponse = client.GetCSRFToken();
-                response.PartialClone(csrfTokenrResponse);
+                PlatformResponseHolder<string> csrfTokenResponse = client.GetCSRFToken();
+                response.PartialClone(csrfTokenResponse);
 
-                if (string.IsNullOrEmpty(csrfTokenrResponse.FormattedPlatformResponse))
+                if (string.IsNullOrEmpty(csrfTokenResponse.FormattedPlatformResponse))
                     return response;
             }
 
@@ -448,10 +448,10 @@ namespace GalteTix.Controllers
             // Automatic token verification                
             if (automaticValidationCasToken)
             {
-                PlatformResponseHolder<string> csrfTokenrResponse = client.GetCSRFToken();
-                response.PartialClone(csrfTokenrResponse);
+                PlatformResponseHolder<string> csrfTokenResponse = client.GetCSRFToken();
+                response.PartialClone(csrfTokenResponse);
 
-                if (string.IsNullOrEmpty(csrfTokenrResponse.FormattedPlatformResponse))
+                if (string.IsNullOrEmpty(csrfTokenResponse.FormattedPlatformResponse))
                     return response;
             }
 
@@ -480,10 +480,10 @@ namespace GalteTix.Controllers
             // Automatic token verification                
             if (automaticValidationCasToken)
             {
-                PlatformResponseHolder<string> csrfTokenrResponse = client.GetCSRFToken();
-                response.PartialClone(csrfTokenrResponse);
+                PlatformResponseHolder<string> csrfTokenResponse = client.GetCSRFToken();
+                response.PartialClone(csrfTokenResponse);
 
-                if (string.IsNullOrEmpty(csrfTokenrResponse.FormattedPlatformResponse))
+                if (string.IsNullOrEmpty(csrfTokenResponse.FormattedPlatformResponse))
                     return response;
             }
 
@@ -513,10 +513,10 @@ namespace GalteTix.Controllers
             // Automatic token verification                
             if (automaticValidationCasToken)
             {
-                PlatformResponseHolder<string> csrfTokenrResponse = client.GetCSRFToken();
-                response.PartialClone(csrfTokenrResponse);
+                PlatformResponseHolder<string> csrfTokenResponse = client.GetCSRFToken();
+                response.PartialClone(csrfTokenResponse);
 
-                if (string.IsNullOrEmpty(csrfTokenrResponse.FormattedPlatformResponse))
+                if (string.IsNullOrEmpty(csrfTokenResponse.FormattedPlatformResponse))
                     return response;
             }
 
@@ -564,7 +564,7 @@ namespace GalteTix.Controllers
         /// Extract authentication infos from Login redirect
         /// </summary>
         /// <returns></returns>
-        public (string ticket, string cruuentCasCookie) ExtractAuthenticationInfoFromLoginRedirect(HttpWebResponse response)
+        public (string ticket, string currentCasCookie) ExtractAuthenticationInfoFromLoginRedirect(HttpWebResponse response)
         {
             // Don't do anything if it's not an http valid answer
             if (response.StatusCode != HttpStatusCode.OK && response.StatusCode != HttpStatusCode.Found)
@@ -587,7 +587,7 @@ namespace GalteTix.Controllers
         /// </summary>
         /// <param name="request">Current http context request. In page of type HttpContext.Current.Request</param>
         /// <returns></returns>
-        public (string ticket, string cruuentCasCookie) ExtractAuthenticationInfoFromLoginRedirect(HttpRequest request)
+        public (string ticket, string currentCasCookie) ExtractAuthenticationInfoFromLoginRedirect(HttpRequest request)
         {
             string ticket = request.QueryString["ticket"];
             // The same cookie lookup order as the HttpWebResponse overload: tenant-specific first,
@@ -654,8 +654,8 @@ namespace GalteTix.Controllers
             request.AddQueryParameter("platform", this.CurrentPlatformTenantName);
             if (service.HasValue)
             {
-                string targetServiceAdress = GetUrlForService(service.Value);
-                if (string.IsNullOrEmpty(targetServiceAdress))
+                string targetServiceAddress = GetUrlForService(service.Value);
+                if (string.IsNullOrEmpty(targetServiceAddress))
                 {
                     // If the service has no known URL, the method returns without sending any
                     // request, and FormattedPlatformResponse stays null.
@@ -665,21 +665,19 @@ namespace GalteTix.Controllers
                 else
                 {
                     if (serviceUrlParameter.StartsWith("/"))
-                        request.AddQueryParameter("service", targetServiceAdress + serviceUrlParameter);
+                        request.AddQueryParameter("service", targetServiceAddress + serviceUrlParameter);
                     else
                     {
-                        UriBuilder result = new UriBuilder(targetServiceAdress);
-                        result.Query = serviceUrlParameter.TrimStart('?');
-                        request.AddQueryParameter("service", result.ToString());
+                        UriBuilder serviceUriBuilder = new UriBuilder(targetServiceAddress);
+                        serviceUriBuilder.Query = serviceUrlParameter.TrimStart('?');
+                        request.AddQueryParameter("service", serviceUriBuilder.ToString());
                     }
                 }
             }
 
             // The log label includes the service name, or is blank after the colon when service is
             // null.
-            var final = this.ExecuteRequest<GetTransientTokenResponse>(request, string.Format("Get transient token for service: {0}", service), true);
-
-            return final;
+            return this.ExecuteRequest<GetTransientTokenResponse>(request, string.Format("Get transient token for service: {0}", service), true);
         }
 
         /// <summary>
@@ -703,9 +701,7 @@ namespace GalteTix.Controllers
             if (!string.IsNullOrEmpty(serviceUrl))
                 request.AddQueryParameter("service", serviceUrl);
 
-            var final = this.ExecuteRequest<GetTransientTokenResponse>(request, "Get transient token for URL: " + serviceUrl, true);
-
-            return final;
+            return this.ExecuteRequest<GetTransientTokenResponse>(request, "Get transient token for URL: " + serviceUrl, true);
         }
 
         /// <summary>
@@ -803,17 +799,17 @@ namespace GalteTix.Controllers
 
             // A new PlatformConnectionInfo is built from the current one and then changed, so this
             // Passport client's own connection info is not written to here.
-            PlatformConnectionInfo passportPlatformConnectionInfo = new PlatformConnectionInfo(this.currentPlatformConnectionInfo);
+            PlatformConnectionInfo serviceConnectionInfo = new PlatformConnectionInfo(this.currentPlatformConnectionInfo);
             // Username and password are blanked so that the new client can only authenticate with
             // the transient token set below.
-            passportPlatformConnectionInfo.Username = "";
-            passportPlatformConnectionInfo.Password = "";
-            passportPlatformConnectionInfo.CasTGT = getTransientTokenResponse.FormattedPlatformResponse.AccessToken;
+            serviceConnectionInfo.Username = "";
+            serviceConnectionInfo.Password = "";
+            serviceConnectionInfo.CasTGT = getTransientTokenResponse.FormattedPlatformResponse.AccessToken;
             // The token is marked as not yet used. A transient token is short-lived, so the client
             // built from this info should use it soon.
-            passportPlatformConnectionInfo.CasTgtAlreadyUsed = false;
+            serviceConnectionInfo.CasTgtAlreadyUsed = false;
 
-            response.FormattedPlatformResponse = passportPlatformConnectionInfo;
+            response.FormattedPlatformResponse = serviceConnectionInfo;
             return response;
         }
 
@@ -854,8 +850,8 @@ namespace GalteTix.Controllers
             string collabSpace = currentUser.Preferredcredentials.Collabspace?.Name;
             string organization = currentUser.Preferredcredentials.Organization?.Name;
             string role = currentUser.Preferredcredentials.Role?.Name;
-            string securitContext = role + "." + organization + "." + collabSpace;
-            Environment.SetEnvironmentVariable("SWXDesktopLauncherMySecurityContext", securitContext, target);
+            string securityContext = role + "." + organization + "." + collabSpace;
+            Environment.SetEnvironmentVariable("SWXDesktopLauncherMySecurityContext", securityContext, target);
         }
 
         /// <summary>

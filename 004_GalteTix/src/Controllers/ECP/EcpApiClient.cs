@@ -418,7 +418,7 @@ namespace GalteTix.Controllers.ECP
                     },
                     response = new
                     {
-                        statusCode = (HttpStatusCode?)response?.StatusCode,
+                        statusCode = response?.StatusCode,
                         content = jsonContent,
                         headers = response?.Headers?.Select(header =>
                                 new
@@ -476,13 +476,13 @@ namespace GalteTix.Controllers.ECP
             {
                 foreach (var tableKey in table!.Keys)
                 {
-                    string? m_domain = (string?)tableKey;
+                    string? domain = (string?)tableKey;
 
                     // A leading dot marks a domain cookie; it is stripped so the domain can form a
                     // host name in a Uri.
-                    if (m_domain is not null && m_domain[0] == '.')
+                    if (domain is not null && domain[0] == '.')
                     {
-                        m_domain = m_domain.Substring(1);
+                        domain = domain.Substring(1);
                     }
 
                     foreach (string pathKey in ((System.Collections.SortedList?)table[tableKey]!.GetType().InvokeMember("m_list",
@@ -494,8 +494,8 @@ namespace GalteTix.Controllers.ECP
                                                                                 new object[] { }))!.Keys)
                     {
                         // The https scheme is used so cookies marked Secure are also returned.
-                        var host = "https://" + m_domain! + (string)pathKey;
-                        cookieCollection.Add(cookieJar.GetCookies(new Uri(host)));
+                        var url = "https://" + domain! + pathKey;
+                        cookieCollection.Add(cookieJar.GetCookies(new Uri(url)));
                     }
                 }
             }

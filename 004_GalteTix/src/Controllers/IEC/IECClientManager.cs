@@ -63,13 +63,13 @@ namespace GalteTix.Controllers.IEC
             // Only the first "changesecuritycontext" entry counts, and the match is
             // case-sensitive. The engine returns the name with a "ctx::" prefix, which is stripped
             // so that "ctx::A" is stored as "A", the same form SetSecurityContext stores.
-            var ctxAction = settingList?.Where(s => s.Action.Equals("changesecuritycontext")).FirstOrDefault()?.SecurityContextName;
-            var ctx = ctxAction?.Replace("ctx::", "");
+            var securityContextName = settingList?.Where(s => s.Action.Equals("changesecuritycontext")).FirstOrDefault()?.SecurityContextName;
+            var securityContext = securityContextName?.Replace("ctx::", "");
             // A response without that action, or with an empty name, leaves the current context
             // unchanged.
-            if (!string.IsNullOrEmpty(ctx))
+            if (!string.IsNullOrEmpty(securityContext))
             {
-                CurrentSecurityContext = ctx;
+                CurrentSecurityContext = securityContext;
             }
             return resp;
         }

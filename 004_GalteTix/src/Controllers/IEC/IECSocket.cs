@@ -171,7 +171,7 @@ namespace GalteTix.Controllers.IEC
             // The same budget is spent twice, once waiting for the socket reply and again waiting
             // for the response file. A 30 s setting (30000 ms) can therefore wait about 60 s in
             // all.
-            string xmlPath = SendTCP(iecCom.ToXml(), timeoutInMilliSec);
+            string socketReplyXml = SendTCP(iecCom.ToXml(), timeoutInMilliSec);
             // The query file is removed once the socket has answered or timed out. Debug mode
             // keeps it.
             if (!Settings.Default.PLMCSADebugMode && File.Exists(xmlQueryPath))
@@ -181,7 +181,7 @@ namespace GalteTix.Controllers.IEC
             }
             // Read IEC response
             string xmlResponsePath;
-            if (string.IsNullOrEmpty(xmlPath))
+            if (string.IsNullOrEmpty(socketReplyXml))
             {   // compute the default path
                 // With no socket reply, the engine's fixed "Response.xml" in the exchange folder
                 // is read instead.
@@ -190,7 +190,7 @@ namespace GalteTix.Controllers.IEC
             else
             {   // read path information inside the TCP response
                 // The socket reply text is XML giving the directory and file name of the response.
-                IecCommunicationResponse iecComResponse = IecCommunicationResponse.LoadFromXML(xmlPath);
+                IecCommunicationResponse iecComResponse = IecCommunicationResponse.LoadFromXML(socketReplyXml);
                 xmlResponsePath = Path.Combine(iecComResponse.Dirname, iecComResponse.Filename);
             }
             string xmlResponse = GetResponseXml(xmlResponsePath, timeoutInMilliSec);
@@ -222,7 +222,6 @@ namespace GalteTix.Controllers.IEC
         private string GetResponseXml(string responsePath, int timeoutInMilliSec = 3000, int delayInMilliSec = 100)
         {
             int originalTimeout = timeoutInMilliSec;
-            string xmlResponse;
             while (timeoutInMilliSec > 0)
             {
                 if (!File.Exists(responsePath))
@@ -234,8 +233,7 @@ namespace GalteTix.Controllers.IEC
 
                 try
                 {
-                    xmlResponse = File.ReadAllText(responsePath);
-                    return xmlResponse;
+                    return File.ReadAllText(responsePath);
                 }
                 catch (IOException)
                 {
@@ -433,7 +431,7 @@ namespace GalteTix.Controllers.IEC
                 return false;
             }
 
-            bool isPlcmsaOk;
+            bool isConnected;
             // The cross-process lock is held through start and connect. Other processes then see
             // this folder as locked in MustStartPLMCSA and move on.
             using (var iecSocketMutex = new MultiProcessFileLock(GetLockFilePathIECStartupFolder(), true))
@@ -442,9 +440,9 @@ namespace GalteTix.Controllers.IEC
                 {
                     return false;
                 }
-                isPlcmsaOk = ConnectToIecSocket();
+                isConnected = ConnectToIecSocket();
             }
-            return isPlcmsaOk;
+            return isConnected;
         }
 
         // We reuse the lock file of the EXE. It is located in the startup folder.

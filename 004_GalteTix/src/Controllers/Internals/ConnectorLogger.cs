@@ -29,9 +29,9 @@ namespace GalteTix.Controllers.Internals
             }
             return _logger;
         }
-        public static void SetLogger(NLog.Logger l)
+        public static void SetLogger(NLog.Logger logger)
         {
-            _logger = l;
+            _logger = logger;
         }
 
         private static void ConfigureLogger()

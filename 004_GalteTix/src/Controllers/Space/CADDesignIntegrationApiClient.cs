@@ -428,8 +428,8 @@ public class CADDesignIntegrationApiClient : Abstract3DSpaceWebServiceClient, IC
                 Method.Get )
             .AddQueryParameter( "$searchStr", textSearch, true )
             .AddQueryParameter( "$mask", "dsmvxcad:xCADRepMask.Details", true )
-            .AddQueryParameter( "$top", top.ToString() ?? "", true )
-            .AddQueryParameter( "$skip", skip.ToString() ?? "", true );
+            .AddQueryParameter( "$top", top.ToString(), true )
+            .AddQueryParameter( "$skip", skip.ToString(), true );
         
         return ExecuteRequest<CadDesignIntegrationApiResult>(request, "Search Representation");
     }

@@ -39,10 +39,10 @@ namespace GalteTix.Controllers.Space
             var storeFilePlatformResponse = CreateDerivedOutputFile(phIdOfObjectToAttach, filepath, cadObjectType, format);
             if (storeFilePlatformResponse.FormattedPlatformResponse == null)
             {
-                var platformReponse = new PlatformResponseHolder<DerivedOutputApiResponse>();
-                platformReponse.PartialClone(storeFilePlatformResponse);
-                platformReponse.FormattedPlatformResponse = null;
-                return platformReponse;
+                var platformResponse = new PlatformResponseHolder<DerivedOutputApiResponse>();
+                platformResponse.PartialClone(storeFilePlatformResponse);
+                platformResponse.FormattedPlatformResponse = null;
+                return platformResponse;
             }
 
             dynamic collectionToSend = new System.Dynamic.ExpandoObject();
@@ -68,10 +68,10 @@ namespace GalteTix.Controllers.Space
         public PlatformResponseHolder<bool> DeleteDerivedOutputFile(string phIdOfDerivedOutput, string idOfDerivedOutputFile)
         {
             var request = new RestRequest(GetApiUrl("/resources/v1/modeler/dsdo/dsdo:DerivedOutputs/" + phIdOfDerivedOutput + "/dsdo:DerivedOutputFiles/" + idOfDerivedOutputFile), Method.Delete);
-            var platformReponse = ExecuteRequestRaw<bool>(request, "Delete derived output", retryOnUnauthorized: true);
+            var platformResponse = ExecuteRequestRaw<bool>(request, "Delete derived output", retryOnUnauthorized: true);
             // Success is judged only by the HTTP status. A missing response counts as false.
-            platformReponse.FormattedPlatformResponse = platformReponse.RawHttpResponse?.IsSuccessful ?? false;
-            return platformReponse;
+            platformResponse.FormattedPlatformResponse = platformResponse.RawHttpResponse?.IsSuccessful ?? false;
+            return platformResponse;
         }
 
         public PlatformResponseHolder<DerivedOutputApiResponse> UpdateDerivedOutputFile(string phIdOfDerivedOutput, string idOfDerivedOutputFile, string filepath, CadObjectType cadObjectType, DerivedOutputFormat format)
@@ -79,9 +79,9 @@ namespace GalteTix.Controllers.Space
             var storeFilePlatformResponse = CreateDerivedOutputFile(phIdOfDerivedOutput, filepath, cadObjectType, format);
             if (storeFilePlatformResponse.FormattedPlatformResponse == null)
             {
-                var platformReponse = new PlatformResponseHolder<DerivedOutputApiResponse>();
-                platformReponse.PartialClone(storeFilePlatformResponse);
-                return platformReponse;
+                var platformResponse = new PlatformResponseHolder<DerivedOutputApiResponse>();
+                platformResponse.PartialClone(storeFilePlatformResponse);
+                return platformResponse;
             }
 
             // Sync accepts only the file list. The referenced object is already known from the
@@ -107,15 +107,15 @@ namespace GalteTix.Controllers.Space
         {
             var storedFileResponse = StoreFileInFcs(phIdOfObjectToAttach, filePath, cadObjectType);
 
-            var platformReponse = new PlatformResponseHolder<DerivedOutputFile>();
-            platformReponse.PartialClone(storedFileResponse);
+            var platformResponse = new PlatformResponseHolder<DerivedOutputFile>();
+            platformResponse.PartialClone(storedFileResponse);
 
             // An empty receipt means the upload failed. The holder goes back with a null
             // FormattedPlatformResponse, which is exactly what CreateDerivedOutput and
             // UpdateDerivedOutputFile check before sending anything.
             if (string.IsNullOrEmpty(storedFileResponse.FormattedPlatformResponse))
             {
-                return platformReponse;
+                return platformResponse;
             }
 
             string md5Hash;
@@ -135,18 +135,18 @@ namespace GalteTix.Controllers.Space
             {
                 // The file is uploaded before it is hashed, so a read failure here can leave
                 // content stored with nothing attached to it.
-                platformReponse.ExceptionDuringExec = ex;
-                return platformReponse;
+                platformResponse.ExceptionDuringExec = ex;
+                return platformResponse;
             }
 
-            platformReponse.FormattedPlatformResponse = new DerivedOutputFile
+            platformResponse.FormattedPlatformResponse = new DerivedOutputFile
             {
                 Filename = Path.GetFileName(filePath.RemoveSpaceAtBeginingAndAtEndFilename()),
                 Receipt = storedFileResponse,
                 Format = Enum.GetName(typeof(DerivedOutputFormat), format),
                 Checksum = md5Hash
             };
-            return platformReponse;
+            return platformResponse;
         }
 
         /// <summary>
@@ -157,11 +157,11 @@ namespace GalteTix.Controllers.Space
         {
             // The holder starts out null so that every early return reads as a failure to the
             // caller.
-            var platformReponse = new PlatformResponseHolder<string> { FormattedPlatformResponse = null };
+            var platformResponse = new PlatformResponseHolder<string> { FormattedPlatformResponse = null };
             if (!File.Exists(filePath))
             {
-                platformReponse.DebugErrorMessage = "File not found " + filePath;
-                return platformReponse;
+                platformResponse.DebugErrorMessage = "File not found " + filePath;
+                return platformResponse;
             }
             dynamic collectionToSend = new System.Dynamic.ExpandoObject();
             // Each ticket is requested for exactly one file.
@@ -175,17 +175,17 @@ namespace GalteTix.Controllers.Space
             var request = new RestRequest(GetApiUrl("/resources/v1/modeler/dsdo/CheckinTicket"), Method.Post);
             request.AddJsonBody((IDictionary<string, object>)collectionToSend, ContentType.Json);
 
-            platformReponse = ExecuteRequestRaw<string>(request, "Get a checking ticket for derived output object", retryOnUnauthorized: true);
+            platformResponse = ExecuteRequestRaw<string>(request, "Get a checking ticket for derived output object", retryOnUnauthorized: true);
 
             // A failed ticket request, or one that threw before any response, stops the upload.
             // The raw response, if any, stays in the holder for diagnosis.
-            if (platformReponse.RawHttpResponse?.IsSuccessful != true)
+            if (platformResponse.RawHttpResponse?.IsSuccessful != true)
             {
-                platformReponse.DebugErrorMessage = "Cannot Get a checking ticket for derived output object";
-                return platformReponse;
+                platformResponse.DebugErrorMessage = "Cannot Get a checking ticket for derived output object";
+                return platformResponse;
             }
 
-            var rootCheckinTicket = JsonNode.Parse(platformReponse.RawHttpResponse.Content);
+            var rootCheckinTicket = JsonNode.Parse(platformResponse.RawHttpResponse.Content);
             var fcsData = new FcsTicket
             {
                 Url = ProtectedGetter.GetOrNull(rootCheckinTicket, "data", "dataelements", "ticketURL")?.ToString(),
@@ -199,8 +199,8 @@ namespace GalteTix.Controllers.Space
                 string.IsNullOrEmpty(fcsData.ParameterName) ||
                 string.IsNullOrEmpty(fcsData.Tickets.FirstOrDefault()))
             {
-                platformReponse.DebugErrorMessage = "Did not find ticketURL, __fcs__jobTicket or ticket";
-                return platformReponse;
+                platformResponse.DebugErrorMessage = "Did not find ticketURL, __fcs__jobTicket or ticket";
+                return platformResponse;
             }
 
             // The string this returns becomes the Receipt of the DerivedOutputFile.

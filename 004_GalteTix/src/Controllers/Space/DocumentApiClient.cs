@@ -377,12 +377,12 @@ namespace GalteTix.Controllers.Space
             body.Data.Add(data);
 
             request.AddJsonBody(body);
-            PlatformResponseHolder<Document> result =  ExecuteRequest<Document>(request, "Update a new revised document");
+            PlatformResponseHolder<Document> updateResult =  ExecuteRequest<Document>(request, "Update a new revised document");
             // If the file update fails, the connect/disconnect step never runs, so the parent
             // stays linked to the old document.
-            if (result.FormattedPlatformResponse == null)
+            if (updateResult.FormattedPlatformResponse == null)
             {
-                return result;
+                return updateResult;
             }
 
 
@@ -430,14 +430,14 @@ namespace GalteTix.Controllers.Space
             request.AddJsonBody(body);
             // Only a failure here is returned; on success the caller gets the response of the file
             // update in step 3, not this one.
-            PlatformResponseHolder<Document> result2 = ExecuteRequest<Document>(request, "Connect and disconnect object to the new revision");
-            if (result2.FormattedPlatformResponse == null)
+            PlatformResponseHolder<Document> relinkResult = ExecuteRequest<Document>(request, "Connect and disconnect object to the new revision");
+            if (relinkResult.FormattedPlatformResponse == null)
             {
-                return result2;
+                return relinkResult;
             }
 
             // 5: return the edit revision
-            return result;
+            return updateResult;
         }
 
 

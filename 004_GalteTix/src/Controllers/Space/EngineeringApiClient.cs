@@ -57,11 +57,11 @@ namespace GalteTix.Controllers.Space
             // The ExpandoObject is cast to a dictionary so the body serializes as a JSON object
             // with one "items" array, e.g. {"items":[{...},{...}]}, letting one POST create
             // several items.
-            dynamic obj = new ExpandoObject();
-            obj.items = itemsToCreate;
+            dynamic body = new ExpandoObject();
+            body.items = itemsToCreate;
 
             var request = new RestRequest(GetApiUrl("/resources/v1/modeler/dseng/dseng:EngItem"), method: Method.Post);
-            request.AddJsonBody((IDictionary<string, object>)obj, ContentType.Json);
+            request.AddJsonBody((IDictionary<string, object>)body, ContentType.Json);
 
             return ExecuteRequest<EngineeringApiResult>(request, $"Create new engineering item");
         }
@@ -124,13 +124,13 @@ namespace GalteTix.Controllers.Space
         {
             // Same wrapping as item creation, but under the key "instances", all created beneath
             // the one parent item in the URL.
-            dynamic obj = new ExpandoObject();
-            obj.instances = engineeringItemInstanceRequests;
+            dynamic body = new ExpandoObject();
+            body.instances = engineeringItemInstanceRequests;
 
             // Unlike the getters, the parent id is not checked here, so a null or empty id still
             // yields a request with an empty path segment.
             var request = new RestRequest(GetApiUrl($"/resources/v1/modeler/dseng/dseng:EngItem/{engineeringItemId}/dseng:EngInstance"), method: Method.Post);
-            request.AddJsonBody((IDictionary<string, object>)obj, ContentType.Json);
+            request.AddJsonBody((IDictionary<string, object>)body, ContentType.Json);
 
             return ExecuteRequest<EngineeringApiResult>(request, $"Create new engineering items instance");
         }

@@ -57,15 +57,15 @@ namespace GalteTix.Controllers.Space
         PlatformResponseHolder<LifeCycleResult> CreateNewRevision(List<string> listObjectIdToCreateNewRevision);
 
         /// <summary>
-        /// Each tuple gives the object's id together with its type.
+        /// Each tuple gives the object's id together with its version comment.
         /// </summary>
-        PlatformResponseHolder<LifeCycleResultPrivate> CreateMajorRevision(List<(string id, string type)> listObjectDataToRevise);
+        PlatformResponseHolder<LifeCycleResultPrivate> CreateMajorRevision(List<(string id, string versionComment)> listObjectDataToRevise);
 
         /// <summary>
-        /// The third field of each tuple is the revision id to branch from.
+        /// Each tuple gives the object's id, a new name (none when empty) and a version comment.
         /// </summary>
         PlatformResponseHolder<LifeCycleResultPrivate> CreateNewBranch(
-            List<(string id, string type, string toBranchRevisionId)> listObjectDataToCreateNewBranch);
+            List<(string id, string? newName, string versionComment)> listObjectDataToCreateNewBranch);
 
         /// <summary>
         /// The prefix is empty by default.

@@ -391,7 +391,7 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
     {
         dynamic body = new ExpandoObject();
         // Same body shape as Reserve. Only the endpoint differs.
-        body.data = listObjectIdToUnreserve.Select(idToReserve => (object)new { physicalid = idToReserve });
+        body.data = listObjectIdToUnreserve.Select(idToUnreserve => (object)new { physicalid = idToUnreserve });
 
         RestRequest request = new(GetApiUrl("/resources/v1/modeler/dslc/reservation/unreserve"), Method.Post);
         request.AddJsonBody((IDictionary<string, object>)body);
@@ -425,7 +425,7 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
         // can therefore come with a null FormattedPlatformResponse.
         result.FormattedPlatformResponse =
         response.FormattedPlatformResponse?.Results?
-        .FirstOrDefault(o => o.DerivedFrom.Equals(objectIdToCreateNewRevision)) ?? null;
+        .FirstOrDefault(o => o.DerivedFrom.Equals(objectIdToCreateNewRevision));
 
         return result;
     }
@@ -436,7 +436,7 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
     /// </summary>
     /// <param name="listObjectDataToRevise"> Physical id of the object to create new revision. </param>
     /// <returns> Response Entrys </returns>
-    public PlatformResponseHolder<LifeCycleResultPrivate> CreateMajorRevision(List<(string idToReserve, string versionComment)> listObjectDataToRevise)
+    public PlatformResponseHolder<LifeCycleResultPrivate> CreateMajorRevision(List<(string id, string versionComment)> listObjectDataToRevise)
     {
         dynamic body = new ExpandoObject();
 
@@ -444,8 +444,7 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
         // "PLMReference.V_versionComment".
         body.data = listObjectDataToRevise.Select(e => (object)new
         {
-            // The tuple field name reads idToReserve, but it holds the id of the object to revise.
-            id = e.idToReserve,
+            id = e.id,
             attributes = new Dictionary<string, string> { ["PLMReference.V_versionComment"] = e.versionComment }
         });
 
@@ -462,7 +461,7 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
     /// <param name="listObjectDataToCreateNewBranch"> Physical id of the object to create new revision. </param>
     /// <returns> Response Entrys </returns>
     public PlatformResponseHolder<LifeCycleResultPrivate> CreateNewBranch(
-        List<(string idToReserve, string? newName, string versionComment)> listObjectDataToCreateNewBranch)
+        List<(string id, string? newName, string versionComment)> listObjectDataToCreateNewBranch)
     {
         dynamic body = new ExpandoObject();
 
@@ -478,9 +477,7 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
                 data.Add("PLMEntity.V_Name", e.newName);
             return (object)new
             {
-                // The tuple field name reads idToReserve, but it holds the id of the object to
-                // branch from.
-                id = e.idToReserve,
+                id = e.id,
                 attributes = data
             };
         });
@@ -534,7 +531,7 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
         dynamic body = new ExpandoObject();
         // The response may hold one entry per new version. The single-id overload above matches
         // entries by DerivedFrom rather than by index.
-        body.data = listObjectIdToCreateNewRevision.Select(idToReserve => (object)new { physicalid = idToReserve });
+        body.data = listObjectIdToCreateNewRevision.Select(idToRevise => (object)new { physicalid = idToRevise });
 
         RestRequest request = new(GetApiUrl("/resources/v1/modeler/dslc/version/create"), Method.Post);
         request.AddJsonBody((IDictionary<string, object>)body);
@@ -565,14 +562,14 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
     /// <param name="listObjectIdNextMaturity"> An associative list of the object id and the maturity states that you want to promote to 
     /// </param>
     /// <returns></returns>
-    public PlatformResponseHolder<LifeCycleResult> ChangeMaturityStates(List<(string physicalid, MaturityStates nextMaturityStates)> listObjectIdNextMaturity)
+    public PlatformResponseHolder<LifeCycleResult> ChangeMaturityStates(List<(string id, MaturityStates maturityStateToSet)> listObjectIdNextMaturity)
     {
         dynamic body = new ExpandoObject();
         // One entry per tuple. Duplicate ids are sent as they are.
         body.data = listObjectIdNextMaturity.Select(entry => (object)new
         {
-            physicalid = entry.physicalid,
-            nextMaturityState = Enum.GetName(typeof(MaturityStates), entry.nextMaturityStates)
+            physicalid = entry.id,
+            nextMaturityState = Enum.GetName(typeof(MaturityStates), entry.maturityStateToSet)
         });
 
         RestRequest request = new(GetApiUrl("/resources/v1/modeler/dslc/maturity/changeState"), Method.Post);
@@ -586,13 +583,13 @@ public class LifecycleApiClient : Abstract3DSpaceWebServiceClient, ILifecycleApi
     /// Change LifeCycle modifiers.  
     /// </summary>
     /// <param name="listObjectIdNextMaturity"> An associative list of the object id and the maturity modifier to put on.</param>
-    public PlatformResponseHolder<LifeCycleResultPrivate> PromoteMaturityState(List<(string physicalid, MaturityStates nextMaturityStates)> listObjectIdNextMaturity)
+    public PlatformResponseHolder<LifeCycleResultPrivate> PromoteMaturityState(List<(string id, MaturityStates maturityStateToSet)> listObjectIdNextMaturity)
     {
         dynamic body = new ExpandoObject();
         body.data = listObjectIdNextMaturity.Select(entry => (object)new
         {
-            id = entry.physicalid,
-            V_modifier = Enum.GetName(typeof(MaturityStates), entry.nextMaturityStates)
+            id = entry.id,
+            V_modifier = Enum.GetName(typeof(MaturityStates), entry.maturityStateToSet)
         });
 
         RestRequest request = new(GetApiUrl("/resources/lifecycle/maturity/promote"), Method.Post);
